@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Tints a locker item's own material instance with team colours.
+/// </summary>
+public class cLockerItemColours : MonoBehaviour
+{
+	private Renderer m_Renderer;
+	private Material m_MaterialInstance;
+
+	private bool m_bInitialised;
+
+	private void Initialise()
+	{
+		m_Renderer = GetComponent<Renderer>();
+		// Reading .material makes a per-renderer copy, so other items are not changed.
+		m_MaterialInstance = m_Renderer.material;
+
+		m_bInitialised = true;
+	}
+
+	public void UpdateColours(cTeamColours teamColours)
+	{
+		if (!m_bInitialised)
+		{
+			Initialise();
+		}
+
+		m_MaterialInstance.SetColor("_Shoe", teamColours.Shoe);
+		m_MaterialInstance.SetColor("_Jersey_Main", teamColours.JerseyMain);
+		m_MaterialInstance.SetColor("_Jersey_Alt", teamColours.JerseyAlt);
+		m_MaterialInstance.SetColor("_Shorts", teamColours.Shorts);
+	}
+}
