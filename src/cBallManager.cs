@@ -98,7 +98,7 @@ public class cBallManager : MonoBehaviour {
         return (m_fLerpingTimer != m_fLerpTime);
     }
 
-    public void ActivateGravity(bool active, bool fromDunk) {
+    public void ActivateGravity(bool active, bool fromDunk = false) {
         RemoveMarker();
         if (active) {
             if (fromDunk) {

@@ -119,7 +119,7 @@ public class cCharacterAnimationEvents : MonoBehaviour
 		cBallManager ballManager = cMasterManager.GetInstance().m_BallManager;
 
 		ballManager.RemoveMarker();
-		ballManager.ActivateGravity(true);
+		ballManager.ActivateGravity(true, true);
 		ballManager.ActivateGreenScoreEffect();
 
 		cMasterManager.GetInstance().m_ShootingManager.GetChosenPlayer().SetShootingAnimState(cObstacle.eShootingAnimState.FINISHED_LERPING);

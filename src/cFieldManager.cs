@@ -276,7 +276,7 @@ public class cFieldManager : MonoBehaviour {
     public void CheckQualityReflections() {
         // Realtime planar reflections and their shaders are only used above the lowest quality
         // category.
-        bool reflections = cMasterManager.GetInstance().GetQualityCategory() > eQualityCategory.QUALITY_LOW;
+        bool reflections = cMasterManager.GetInstance().GetQualityCategory() > cMasterManager.eQualityCategory.LOW;
 
         cMasterManager.GetInstance().m_PitchManager.CheckFallBackShaders(reflections);
 

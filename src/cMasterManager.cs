@@ -3,7 +3,6 @@ using UnityEngine;
 
 using ElneRex;
 using ElneRex.SaveData;
-using ElneRex.ZendeNor;
 using ElneRex.RemoteData;
 using ElneRex.Store;
 using ElneRex.UI;

@@ -1453,7 +1453,7 @@ public class cObstacle : MonoBehaviour {
                 // behind.
                 bool bLowerZ = m_MasterManager.m_RunManager.GetState() == cRunManager.eState.SHOOTING;
 
-                m_CurrentFireParticle = m_MasterManager.m_ParticlesManager.SetActive(bLowerZ ? cParticle.ePFX.FIRE_UNDER_CHARACTER : cParticle.ePFX.FIRE_BEHIND_CHARACTER, true, m_CharacterInstance.transform.position);
+                m_CurrentFireParticle = m_MasterManager.m_ParticlesManager.SetActive(bLowerZ ? cParticle.ePFX.ON_FIRE_STATIONARY : cParticle.ePFX.ON_FIRE, true, m_CharacterInstance.transform.position);
             }
         }
     }

@@ -11,6 +11,6 @@ public class cResetData : MonoBehaviour
 		ElneRex.SaveData.cSaveDataManager.GetInstance().DeleteSave();
 		PlayerPrefs.DeleteAll();
 
-		ElneRex.ZendeNor.cNativeSocial.Agent.ResetAchievements();
+		ElneRex.FFSocial.cNativeSocial.Agent.ResetAchievements();
 	}
 }
