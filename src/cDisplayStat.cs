@@ -170,9 +170,7 @@ public class cDisplayStat : MonoBehaviour,ITweakable
         m_PointsPass = tweakables.m_PointsPass;
         m_PointsGoldShot = tweakables.m_PointsGoldShot;
         m_PointsGreenShot = tweakables.m_PointsGreenShot;
-        // Level-complete and time-bonus points are assigned to themselves, so they keep their
-        // default values.
-        m_PointsLevelComplete = m_PointsLevelComplete;
-        m_PointsTimeBonus = m_PointsTimeBonus;
+        m_PointsLevelComplete = tweakables.m_PointsLevelComplete;
+        m_PointsTimeBonus = tweakables.m_PointsTimeBonus;
     }
 }
