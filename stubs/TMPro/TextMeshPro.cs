@@ -27,7 +27,7 @@ namespace TMPro
 		/// "{0}" is arg0 with no decimals, "{1:2}" is arg1 with two decimal places (rounded half away
 		/// from zero); argument indices 0-2; any other text is copied as it is.
 		/// </summary>
-		public static string Format(string format, float arg0, float arg1, float arg2)
+		internal static string Format(string format, float arg0, float arg1, float arg2)
 		{
 			if (format == null)
 			{

@@ -30,7 +30,6 @@ namespace UnityEngine.UI
 		}
 
 		public virtual Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
 
 		public virtual Material material
 		{

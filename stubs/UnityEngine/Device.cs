@@ -35,8 +35,6 @@ namespace UnityEngine
 			return (T)result;
 		}
 
-		public string GetClassName() => m_ClassName;
-
 		public void Dispose()
 		{
 		}

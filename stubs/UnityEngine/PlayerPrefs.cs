@@ -84,8 +84,9 @@ namespace UnityEngine
 			{
 				return values;
 			}
-			using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path, Encoding.UTF8)))
+			try
 			{
+				using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(path, Encoding.UTF8));
 				foreach (JsonProperty entry in doc.RootElement.EnumerateObject())
 				{
 					foreach (JsonProperty typed in entry.Value.EnumerateObject())
@@ -98,6 +99,11 @@ namespace UnityEngine
 						};
 					}
 				}
+			}
+			catch (Exception e) when (e is JsonException || e is InvalidOperationException || e is FormatException)
+			{
+				Debug.LogWarning("PlayerPrefs: " + path + " is not readable (" + e.Message + "); starting empty");
+				values.Clear();
 			}
 			return values;
 		}

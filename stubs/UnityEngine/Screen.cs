@@ -14,7 +14,7 @@ namespace UnityEngine
 		public const int DefaultWidth = 1080;
 		public const int DefaultHeight = 1920;
 
-		static Resolution s_Current = new Resolution { width = DefaultWidth, height = DefaultHeight, refreshRate = 60 };
+		static Resolution s_Current = new Resolution { width = DefaultWidth, height = DefaultHeight };
 
 		/// <summary>The device's physical display size in pixels (what the decor view reports).</summary>
 		public static int displayWidth { get; private set; } = DefaultWidth;
@@ -22,14 +22,12 @@ namespace UnityEngine
 
 		public static int width => s_Current.width;
 		public static int height => s_Current.height;
-		public static bool fullScreen { get; set; } = true;
 		public static Resolution currentResolution => s_Current;
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			s_Current.width = width;
 			s_Current.height = height;
-			fullScreen = fullscreen;
 		}
 
 		/// <summary>Host: the device's display; also resets the rendering resolution to it.</summary>

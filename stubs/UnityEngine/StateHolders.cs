@@ -52,13 +52,10 @@ namespace UnityEngine
 	{
 		internal Dictionary<string, object> m_Values = new Dictionary<string, object>();
 
-		public bool isEmpty => m_Values.Count == 0;
-
 		public void SetColor(string name, Color value) => m_Values[name] = value;
 		public void SetFloat(string name, float value) => m_Values[name] = value;
 		public Color GetColor(string name) => m_Values.TryGetValue(name, out object v) && v is Color c ? c : default;
 		public float GetFloat(string name) => m_Values.TryGetValue(name, out object v) && v is float f ? f : 0f;
-		public void Clear() => m_Values.Clear();
 	}
 
 	/// <summary>

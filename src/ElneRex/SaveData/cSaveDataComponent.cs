@@ -36,7 +36,10 @@ namespace ElneRex.SaveData
 			return Path.Combine(Application.persistentDataPath, GetType().Name + ".json");
 		}
 
-		/// <summary>A saved file becomes a fresh object of the data's type overwritten from it; without one the data made in Awake stays.</summary>
+		/// <summary>
+		/// A saved file becomes a fresh object of the data's type overwritten from it; without one
+		/// the data made in Awake stays. Then AfterLoad, and the link to remote data.
+		/// </summary>
 		internal void Load()
 		{
 			object loaded = m_SaveData;
@@ -48,15 +51,12 @@ namespace ElneRex.SaveData
 			}
 			ObjectToSaveData(loaded);
 			AfterLoad();
-		}
-
-		internal void BeforeSaveStep()
-		{
-			BeforeSave();
+			LinkRemoteData();
 		}
 
 		internal void Save()
 		{
+			BeforeSave();
 			File.WriteAllText(GetFilePath(), JsonUtility.ToJson(m_SaveData));
 		}
 
@@ -64,16 +64,7 @@ namespace ElneRex.SaveData
 		{
 			BeforeDelete();
 			File.Delete(GetFilePath());
-		}
-
-		internal void AfterDeleteStep()
-		{
 			AfterDelete();
-		}
-
-		internal void LinkRemoteDataStep()
-		{
-			LinkRemoteData();
 		}
 
 		/// <summary>Adds this component's data (as JSON, under its type name) and whatever its hook adds.</summary>

@@ -27,10 +27,6 @@ namespace ElneRex.SaveData
 			{
 				component.Load();
 			}
-			foreach (cSaveDataComponent component in m_Components)
-			{
-				component.LinkRemoteDataStep();
-			}
 		}
 		#endregion
 
@@ -43,10 +39,6 @@ namespace ElneRex.SaveData
 		{
 			foreach (cSaveDataComponent component in m_Components)
 			{
-				component.BeforeSaveStep();
-			}
-			foreach (cSaveDataComponent component in m_Components)
-			{
 				component.Save();
 			}
 		}
@@ -56,10 +48,6 @@ namespace ElneRex.SaveData
 			foreach (cSaveDataComponent component in m_Components)
 			{
 				component.Delete();
-			}
-			foreach (cSaveDataComponent component in m_Components)
-			{
-				component.AfterDeleteStep();
 			}
 		}
 
