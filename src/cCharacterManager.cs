@@ -88,16 +88,8 @@ public class cCharacterManager : MonoBehaviour
 		cFatStoreManager store = cMasterManager.GetInstance().m_StoreManager;
 
 		// Nothing equipped yet (a first start) gives and equips the default character.
-		string equippedID = string.Empty;
-		try
-		{
-			equippedID = store.GetEquippedItem(m_CategoryName);
-		}
-		catch (Soomla.Store.NotEnoughGoodsException)
-		{
-		}
-
-		if (string.IsNullOrEmpty(equippedID) || FindCharacter(equippedID) == null)
+		string equippedID = store.GetEquippedItem(m_CategoryName);
+		if (FindCharacter(equippedID) == null)
 		{
 			equippedID = m_Characters[0].m_SoomlaID;
 			store.GiveItemForFreeIfNotOwned(equippedID, "Default Character", true, false);
@@ -309,15 +301,14 @@ public class cCharacterManager : MonoBehaviour
 
 		m_bWaitingForPurchaseToComplete = true;
 
-		cMasterManager.GetInstance().m_StoreManager.StartPurchaseItem(soomlaID, true,
-			() => cMasterManager.GetInstance().m_StoreManager.ShowWaitPopup(),
+		// The store shows its wait popup until the purchase ends.
+		cMasterManager.GetInstance().m_StoreManager.StartPurchaseItem(soomlaID, true, delegate { },
 			() => OnPurchaseFinished(soomlaID, caller),
 			() => OnPurchaseFinished(soomlaID, caller));
 	}
 
 	private void OnPurchaseFinished(string soomlaID, MonoBehaviour caller)
 	{
-		cMasterManager.GetInstance().m_StoreManager.CloseWaitPopup();
 		m_bWaitingForPurchaseToComplete = false;
 
 		RecalculateNumUnlockedCharacters();

@@ -88,17 +88,7 @@ namespace GameAnalyticsSDK
 					return url;
 				}
 			}
-			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-			{
-				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-				{
-					if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
-					{
-						return Path.Combine(dir.FullName, "stubs", "remote-data");
-					}
-				}
-			}
-			return Path.Combine("stubs", "remote-data");
+			return Path.Combine(Application.RepoRoot, "stubs", "remote-data");
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The folder holding Game.csproj, found upwards from the current folder or the program's; else the current folder.</summary>
-		internal static string RepoRoot => s_RepoRoot ??= FindRepoRoot(Directory.GetCurrentDirectory()) ?? FindRepoRoot(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
+		public static string RepoRoot => s_RepoRoot ??= FindRepoRoot(Directory.GetCurrentDirectory()) ?? FindRepoRoot(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
 
 		static string FindRepoRoot(string start)
 		{

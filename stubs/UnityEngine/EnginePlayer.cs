@@ -128,6 +128,8 @@ namespace UnityEngine
 			Coroutine.Clear();
 			UnityEngine.SceneManagement.SceneManager.ClearRequest();
 			Input.Reset();
+			Screen.SetDisplay(Screen.DefaultWidth, Screen.DefaultHeight);
+			PlayerPrefs.Reload();
 			s_Frame = 0;
 			s_Building = 0;
 			QuitRequested = false;

@@ -111,25 +111,9 @@ namespace ElneRex.RemoteData
 			string url = Environment.GetEnvironmentVariable("GAME_REMOTE_DATA_URL");
 			if (string.IsNullOrEmpty(url))
 			{
-				url = new Uri(Path.Combine(FindRepositoryRoot(), "stubs", "remote-data")).AbsoluteUri;
+				url = new Uri(Path.Combine(Application.RepoRoot, "stubs", "remote-data")).AbsoluteUri;
 			}
 			return url.EndsWith("/") ? url : url + "/";
-		}
-
-		/// <summary>The folder holding Game.csproj, above the current or the program's folder.</summary>
-		private static string FindRepositoryRoot()
-		{
-			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
-			{
-				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-				{
-					if (File.Exists(Path.Combine(dir.FullName, "Game.csproj")))
-					{
-						return dir.FullName;
-					}
-				}
-			}
-			return Directory.GetCurrentDirectory();
 		}
 
 		/// <summary>The text at the URL, or null (with a warning) when it cannot be fetched.</summary>
