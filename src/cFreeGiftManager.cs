@@ -13,7 +13,7 @@ public class cFreeGiftManager : MonoBehaviour
 	{
 		public int						m_NumItems = 1;
 		/// <summary>
-		/// Seconds to wait after the previous gift before this one is ready.
+		/// Seconds after this gift is given before the next one is ready.
 		/// </summary>
 		public int						m_CoolDownSeconds = 3600;
 	}
@@ -28,14 +28,16 @@ public class cFreeGiftManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The table entry of the next gift, after the one given last.
+	/// The table entry of the next gift (the one after the gift given last), and the seconds left
+	/// of the cool-down of the gift given last.
 	/// </summary>
-	private int GetNextGiftIndex(out int timeSinceLastGift, out bool bEverGiven)
+	private int GetNextGift(out int coolDownLeft)
 	{
-		int lastGivenTime, lastGivenIndex;
+		int lastGivenTime, timeSinceLastGift, lastGivenIndex;
 		cMasterManager.GetInstance().m_PlayerSave.GetSaveData().GetLastFreeGiftData(out lastGivenTime, out timeSinceLastGift, out lastGivenIndex);
 
-		bEverGiven = lastGivenTime >= 0;
+		int lastGift = Mathf.Clamp(lastGivenIndex, 0, m_Gifts.Length - 1);
+		coolDownLeft = lastGivenTime < 0 ? 0 : Mathf.Max(0, m_Gifts[lastGift].m_CoolDownSeconds - timeSinceLastGift);
 		return Mathf.Clamp(lastGivenIndex + 1, 0, m_Gifts.Length - 1);
 	}
 
@@ -50,12 +52,9 @@ public class cFreeGiftManager : MonoBehaviour
 	/// </summary>
 	public int GetTimeTillNextFreeGift(bool bInSeconds)
 	{
-		int timeSinceLastGift;
-		bool bEverGiven;
-		int index = GetNextGiftIndex(out timeSinceLastGift, out bEverGiven);
-
-		int seconds = bEverGiven ? Mathf.Max(0, m_Gifts[index].m_CoolDownSeconds - timeSinceLastGift) : 0;
-		return bInSeconds ? seconds : (seconds + 59) / 60;
+		int coolDownLeft;
+		GetNextGift(out coolDownLeft);
+		return bInSeconds ? coolDownLeft : (coolDownLeft + 59) / 60;
 	}
 
 	/// <summary>
@@ -64,9 +63,8 @@ public class cFreeGiftManager : MonoBehaviour
 	/// </summary>
 	public void GetAndAwardFreeGift(out string soomlaID, out int numItems, bool bAward)
 	{
-		int timeSinceLastGift;
-		bool bEverGiven;
-		int index = GetNextGiftIndex(out timeSinceLastGift, out bEverGiven);
+		int coolDownLeft;
+		int index = GetNextGift(out coolDownLeft);
 
 		soomlaID = m_SoomlaID;
 		numItems = m_Gifts[index].m_NumItems;
@@ -84,9 +82,8 @@ public class cFreeGiftManager : MonoBehaviour
 	/// </summary>
 	public void MarkGiftAsCollected()
 	{
-		int timeSinceLastGift;
-		bool bEverGiven;
-		int index = GetNextGiftIndex(out timeSinceLastGift, out bEverGiven);
+		int coolDownLeft;
+		int index = GetNextGift(out coolDownLeft);
 
 		cMasterManager.GetInstance().m_PlayerSave.GetSaveData().SetLastFreeGiftData(index);
 
