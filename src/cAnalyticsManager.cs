@@ -25,10 +25,23 @@ public class cAnalyticsManager : MonoBehaviour
 	}
 
 	private static cAnalyticsManager m_Instance;
+	private bool m_bABStatusRefreshed;
 
 	void Awake()
 	{
 		m_Instance = this;
+	}
+
+	/// <summary>
+	/// Once the analytics service's command centre is ready, its A/B value picks the remote asset
+	/// variant.
+	/// </summary>
+	void Update()
+	{
+		if (!m_bABStatusRefreshed && cMasterManager.GetInstance().m_GameAnalyticsHelper != null)
+		{
+			m_bABStatusRefreshed = cMasterManager.GetInstance().m_GameAnalyticsHelper.RefreshABStatus();
+		}
 	}
 
 	public static cAnalyticsManager GetInstance()

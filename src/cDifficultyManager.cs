@@ -1,4 +1,5 @@
 using UnityEngine;
+using ElneRex.RemoteData;
 
 /// <summary>
 /// Per-level difficulty set in the scene. The level is the number of levels completed in the
@@ -12,6 +13,18 @@ public class cDifficultyManager : MonoBehaviour
 	void Awake()
 	{
 		cMasterManager.GetInstance().m_DifficultyManager = this;
+	}
+
+	/// <summary>
+	/// The arrays can be tuned remotely: the "remote_data" asset named after this object overwrites them.
+	/// </summary>
+	void Start()
+	{
+		cRemoteAssetData remoteAssets = cMasterManager.GetInstance().m_RemoteDataManager.GetRemoteDataSetWithName("remote_data") as cRemoteAssetData;
+		if (remoteAssets != null)
+		{
+			remoteAssets.RegisterAsset(this);
+		}
 	}
 
 	/// <summary>
