@@ -1,7 +1,5 @@
-using System;
 using ElneRex.RemoteData;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Host
 {
@@ -20,7 +18,9 @@ namespace Host
 
 		// Made here, filled in as the parts are built.
 		Transform m_Prefabs;
+		cUIManager m_UI;
 		Camera m_UICamera;
+		cPitchManager m_PitchManager;
 		cCharacterManager m_CharacterManager;
 		cTimeManager m_TimeManager;
 		cTutorialManager m_TutorialManager;
@@ -36,17 +36,17 @@ namespace Host
 			new MainScene().BuildScene();
 			if (Seed.HasValue)
 			{
-				UnityEngine.Random.InitState(Seed.Value);
+				UnityEngine.Random.seed = Seed.Value;
 			}
 		}
 
 		void BuildScene()
 		{
-			cUIManager ui = Kit.Obj<cUIManager>("UIManager");
+			m_UI = Kit.Obj<cUIManager>("UIManager");
 			m_UICamera = Kit.Obj<Camera>("UICamera");
 			m_UICamera.transform.position = new Vector3(Screen.DefaultWidth / 2f, Screen.DefaultHeight / 2f, -100f);
 			m_UICamera.orthographicSize = Screen.DefaultHeight / 2f;
-			ui.m_UICamera = m_UICamera;
+			m_UI.m_UICamera = m_UICamera;
 
 			// Prefabs are kept under an inactive holder: they never run, Instantiate brings copies to life.
 			m_Prefabs = Kit.Obj("Prefabs", null, false).transform;

@@ -161,13 +161,18 @@ namespace Host
 		/// <summary>
 		/// A page: TransitionIn plays then rests in On (cPageStaticOn makes its buttons usable);
 		/// TransitionOut plays then Off (cPageStaticOff hides it). onCovered are extra behaviours of
-		/// the On state (entered once the page covers the screen).
+		/// the On state (entered once the page covers the screen); onTransitionIn are events of the
+		/// transition in (e.g. hiding what a message state left shown).
 		/// </summary>
-		public static Animator Page(GameObject page, params StateMachineBehaviour[] onCovered)
+		public static Animator Page(GameObject page, AnimationEvent[] onTransitionIn, params StateMachineBehaviour[] onCovered)
 		{
 			Animator animator = page.AddComponent<Animator>();
 			animator.AddState("Hidden", 0f);
-			animator.AddState("TransitionIn", PageTransition, "On");
+			AnimatorState transitionIn = animator.AddState("TransitionIn", PageTransition, "On");
+			foreach (AnimationEvent e in onTransitionIn)
+			{
+				transitionIn.AddEvent(e);
+			}
 			var on = new List<StateMachineBehaviour> { new cPageStaticOn() };
 			on.AddRange(onCovered);
 			animator.AddState("On", 0f, null, on.ToArray());

@@ -61,6 +61,7 @@ public class cDisplayStat : MonoBehaviour,ITweakable
     void Awake()
     {
         cMasterManager.GetInstance().m_TweakablesManager.RegisterForTweakablesUpdate(this);
+        UpdateTweakables();
     }
 
     void Start()
