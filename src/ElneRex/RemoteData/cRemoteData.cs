@@ -8,12 +8,12 @@ using UnityEngine;
 namespace ElneRex.RemoteData
 {
 	/// <summary>
-	/// One named data set on the content server (an XML file unless a subclass reads it otherwise),
+	/// One named data set on the content server (an XML file unless m_FileName names another),
 	/// fetched by cRemoteDataManager at start. Its checksum is compared with the one stored from the
 	/// last fetch, and the registered components are called back; they read it as XML (Get*FromXml,
 	/// with defaults) or as JSON (ParseJsonString).
 	/// </summary>
-	public class cRemoteData : MonoBehaviour
+	public abstract class cRemoteData : MonoBehaviour
 	{
 		public enum eDownloadStatus
 		{
