@@ -499,8 +499,7 @@ namespace Host
 			cFBLikeButton likeButton = like.gameObject.AddComponent<cFBLikeButton>();
 			likeButton.m_FBLikeButton = Kit.Button("FacebookLikeButton", like, 300f, 600f, 400f, 150f, likeButton.UpdateButton).gameObject;
 
-			// The debug tools of the settings page.
-			Kit.Button("GiveKeyButton", content, 780f, 600f, 400f, 150f, content.gameObject.AddComponent<cGiveKeys>().GiveKey);
+			// cGiveKeys, the debug menu's free key, has no place on the player's settings page.
 			Kit.Button("UploadDataButton", content, 300f, 400f, 400f, 150f, content.gameObject.AddComponent<cDatabaseUpload>().TriggerDatabaseUpload);
 			Kit.Button("ResetDataButton", content, 780f, 400f, 400f, 150f, content.gameObject.AddComponent<cResetData>().ResetData);
 			Kit.Button("CloseSettingsButton", content, 960f, 1780f, 160f, 160f, HidePage(cPage.ePage.SETTINGS_SCREEN));
