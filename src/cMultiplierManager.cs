@@ -28,6 +28,7 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 	{
 		cMasterManager.GetInstance().m_MultiplierManager = this;		
 		cMasterManager.GetInstance().m_TweakablesManager.RegisterForTweakablesUpdate(this);
+		UpdateTweakables();
 	}
 	
 	void Update()

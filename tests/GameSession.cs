@@ -29,6 +29,8 @@ public class GameSession : IDisposable
 	{
 		Game.Boot();
 		Assert.True(Game.WaitUntil(() => IsPage(cPage.ePage.TITLE_SCREEN), 10f), "the title page never showed");
+		// The title slides in before it takes taps.
+		Game.Wait(0.5f);
 		if (acceptPrivacy && IsPage(cPage.ePage.PRIVACY_SCREEN))
 		{
 			Game.Wait(0.5f);
