@@ -166,6 +166,7 @@ namespace ElneRex
 				m_RateMeLastAsked = 0;
 				PlayerPrefs.SetInt(m_RateMeLastAskedKey, m_RateMeLastAsked);
 				PlayerPrefs.SetInt(m_RateMeStatusKey, (int)m_Status);
+				UpdateVersionAsked();
 
 				m_RateMeRules.OnVersionUpgraded();
 			}

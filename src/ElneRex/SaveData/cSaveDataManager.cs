@@ -28,6 +28,20 @@ namespace ElneRex.SaveData
 				component.Load();
 			}
 		}
+
+		/// <summary>What changed since the last save (settings such as quality) is kept when the app leaves.</summary>
+		void OnApplicationPause(bool paused)
+		{
+			if (paused)
+			{
+				SaveGame();
+			}
+		}
+
+		void OnApplicationQuit()
+		{
+			SaveGame();
+		}
 		#endregion
 
 		public static cSaveDataManager GetInstance()
