@@ -50,7 +50,7 @@ public class cAbovePlayerNumberManager : MonoBehaviour
 	/// </summary>
 	public void TakeBackNumber(int index)
 	{
-		if (index < 0 || index >= m_Numbers.Length)
+		if (index < 0)
 		{
 			return;
 		}
@@ -66,6 +66,11 @@ public class cAbovePlayerNumberManager : MonoBehaviour
 	{
 		for (int i = 0; i < m_Numbers.Length; i++)
 		{
+			// Its teammate no longer holds it, so giving it back later frees nothing.
+			if (m_Owners[i] != null)
+			{
+				m_Owners[i].m_AboveNumberIndex = -1;
+			}
 			TakeBackNumber(i);
 		}
 	}

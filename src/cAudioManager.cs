@@ -80,7 +80,6 @@ public class cAudioManager : MonoBehaviour
 	void Awake()
 	{
 		m_Instance = this;
-		DontDestroyOnLoad(gameObject);
 
 		for (int i = 0; i < m_SoundSources.Length && i < m_SoundClips.Length; i++)
 		{

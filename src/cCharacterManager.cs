@@ -92,7 +92,7 @@ public class cCharacterManager : MonoBehaviour
 		if (FindCharacter(equippedID) == null)
 		{
 			equippedID = m_Characters[0].m_SoomlaID;
-			store.GiveItemForFreeIfNotOwned(equippedID, "Default Character", true, false);
+			store.GiveItemForFreeIfNotOwned(equippedID, "Default Character", false, false);
 		}
 
 		RecalculateNumUnlockedCharacters();
@@ -161,7 +161,7 @@ public class cCharacterManager : MonoBehaviour
 		cSaveDataComponent_Achievements achievements = cMasterManager.GetInstance().m_Achievements;
 		for (int i = 0; i < m_UnlockAchievementCounts.Length; i++)
 		{
-			if (achievements != null && numUnlocked >= m_UnlockAchievementCounts[i])
+			if (numUnlocked >= m_UnlockAchievementCounts[i])
 			{
 				achievements.SetAchievementProgress(m_UnlockAchievements[i], 1.0f);
 			}
@@ -169,10 +169,7 @@ public class cCharacterManager : MonoBehaviour
 
 		// Counting the courts unlocks those whose character count is now reached; that count
 		// comes back here, unchanged, so this does not repeat.
-		if (cMasterManager.GetInstance().m_PitchManager != null)
-		{
-			cMasterManager.GetInstance().m_PitchManager.GetNumUnlockedPitches();
-		}
+		cMasterManager.GetInstance().m_PitchManager.GetNumUnlockedPitches();
 	}
 
 	/// <summary>
@@ -197,20 +194,14 @@ public class cCharacterManager : MonoBehaviour
 		if (m_EnemyCharacter == character && m_Characters.Length > 1)
 		{
 			m_EnemyCharacter = m_Characters[(Array.IndexOf(m_Characters, character) + 1) % m_Characters.Length];
-			if (obstaclesManager != null && m_EnemyCharacter.m_CharacterPrefab != null)
-			{
-				obstaclesManager.UpdateEnemyModel(m_EnemyCharacter.m_CharacterPrefab);
-			}
+			obstaclesManager.UpdateEnemyModel(m_EnemyCharacter.m_CharacterPrefab);
 		}
 
-		if (obstaclesManager != null)
+		if (character.m_CharacterPrefab != oldModel)
 		{
-			if (character.m_CharacterPrefab != null && character.m_CharacterPrefab != oldModel)
-			{
-				obstaclesManager.UpdatePlayerModel(character.m_CharacterPrefab);
-			}
-			obstaclesManager.UpdateColours();
+			obstaclesManager.UpdatePlayerModel(character.m_CharacterPrefab);
 		}
+		obstaclesManager.UpdateColours();
 
 		cCrowdTeamColour[] crowds = FindObjectsOfType<cCrowdTeamColour>();
 		for (int i = 0; i < crowds.Length; i++)
@@ -265,7 +256,7 @@ public class cCharacterManager : MonoBehaviour
 	{
 		int firstIndex = Array.IndexOf(m_Characters, firstTeam);
 		int index = UnityEngine.Random.Range(0, m_Characters.Length - 1);
-		if (index >= firstIndex && firstIndex >= 0)
+		if (index >= firstIndex)
 		{
 			index++;
 		}

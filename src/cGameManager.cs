@@ -97,7 +97,7 @@ public class cGameManager : MonoBehaviour
 			{
 				if (m_RoundUpScreen.CanSkip() && mm.m_InputManager.IsPressed())
 				{
-					ContinueAfterLevel(eState.RESULTS_SCREEN_SUCCESS);
+					ContinueAfterLevel();
 				}
 				break;
 			}
@@ -105,7 +105,7 @@ public class cGameManager : MonoBehaviour
 			{
 				if (!mm.m_UIMAnager.IsPageActive(cPage.ePage.LOCKER_SCREEN))
 				{
-					ContinueAfterLevel(eState.LOCKER_SCREEN_DISPLAY_MID_GAME);
+					ContinueAfterLevel();
 				}
 				break;
 			}
@@ -230,11 +230,11 @@ public class cGameManager : MonoBehaviour
 	/// After a level: the locker game when the player has the keys for it, then the adverts, then
 	/// the next level.
 	/// </summary>
-	void ContinueAfterLevel(eState from)
+	void ContinueAfterLevel()
 	{
 		cMasterManager mm = cMasterManager.GetInstance();
 
-		if (from == eState.RESULTS_SCREEN_SUCCESS && mm.m_StoreManager.GetItemBalance(ElneRex.Store.FatStore.KEYS_CURRENCY_ITEM_ID) >= m_KeysForLockerGame)
+		if (m_State == eState.RESULTS_SCREEN_SUCCESS && mm.m_StoreManager.GetItemBalance(ElneRex.Store.FatStore.KEYS_CURRENCY_ITEM_ID) >= m_KeysForLockerGame)
 		{
 			StartState(eState.LOCKER_SCREEN_DISPLAY_MID_GAME);
 		}
@@ -295,11 +295,8 @@ public class cGameManager : MonoBehaviour
 
 		mm.m_PlayerSave.IncreaseRunStat(cSaveDataComponent_Player.eStats.RETRIES, 1);
 
-		int score = mm.m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.PLAYER_SCORE, cSaveDataComponent_Player.eStatType.RUN_STAT);
-		if (score > mm.m_SocialManager.GetMe().GetHighscore(m_LeaderboardName))
-		{
-			mm.m_SocialManager.GetMe().SetHighscore(score, m_LeaderboardName, -1, -1);
-		}
+		// SetHighscore keeps only a better score.
+		mm.m_SocialManager.GetMe().SetHighscore(mm.m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.PLAYER_SCORE, cSaveDataComponent_Player.eStatType.RUN_STAT), m_LeaderboardName, -1, -1);
 
 		mm.m_PlayerSave.CommitRunStatsToSaveData();
 		mm.m_MultiplierManager.ResetMultiplier();

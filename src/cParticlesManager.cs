@@ -1,9 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
-/// Pools of cParticle per effect type, copied from the templates set in the scene as more are
-/// needed. A particle is free while its object is inactive.
+/// A pool of cParticle per effect type (a cObjectPooler over the type's template set in the
+/// scene). A particle is free while its object is inactive.
 /// </summary>
 public class cParticlesManager : MonoBehaviour
 {
@@ -17,20 +16,18 @@ public class cParticlesManager : MonoBehaviour
 	/// </summary>
 	public Material[]			m_CourtFootstepMaterials = new Material[0];
 
-	private List<cParticle>[]	m_Pools = new List<cParticle>[(int)cParticle.ePFX.COUNT];
+	private cObjectPooler[]		m_Pools = new cObjectPooler[(int)cParticle.ePFX.COUNT];
 
 	void Awake()
 	{
 		cMasterManager.GetInstance().m_ParticlesManager = this;
 
-		for (int i = 0; i < m_Pools.Length; i++)
-		{
-			m_Pools[i] = new List<cParticle>();
-		}
-
 		for (int i = 0; i < m_Templates.Length; i++)
 		{
 			m_Templates[i].gameObject.SetActive(false);
+			cObjectPooler pool = gameObject.AddComponent<cObjectPooler>();
+			pool.m_SourceObject = m_Templates[i].gameObject;
+			m_Pools[(int)m_Templates[i].m_Type] = pool;
 		}
 	}
 
@@ -46,60 +43,28 @@ public class cParticlesManager : MonoBehaviour
 			return null;
 		}
 
-		cParticle particle = GetFreeParticle(type);
-		if (particle == null)
+		cObjectPooler pool = m_Pools[(int)type];
+		if (pool == null)
 		{
 			return null;
 		}
 
+		cParticle particle = pool.GetPooledbject().GetComponent<cParticle>();
 		particle.transform.position = position;
 		particle.Activate(true);
 		return particle;
 	}
 
-	private cParticle GetFreeParticle(cParticle.ePFX type)
-	{
-		List<cParticle> pool = m_Pools[(int)type];
-		for (int i = 0; i < pool.Count; i++)
-		{
-			if (!pool[i].gameObject.activeSelf)
-			{
-				return pool[i];
-			}
-		}
-
-		cParticle template = GetTemplate(type);
-		if (template == null)
-		{
-			return null;
-		}
-
-		GameObject instance = Instantiate(template.gameObject);
-		instance.transform.SetParent(transform, true);
-		cParticle particle = instance.GetComponent<cParticle>();
-		pool.Add(particle);
-		return particle;
-	}
-
-	private cParticle GetTemplate(cParticle.ePFX type)
-	{
-		for (int i = 0; i < m_Templates.Length; i++)
-		{
-			if (m_Templates[i].m_Type == type)
-			{
-				return m_Templates[i];
-			}
-		}
-
-		return null;
-	}
-
 	private void ResetAll(cParticle.ePFX type)
 	{
-		List<cParticle> pool = m_Pools[(int)type];
-		for (int i = 0; i < pool.Count; i++)
+		if (m_Pools[(int)type] == null)
 		{
-			pool[i].Reset();
+			return;
+		}
+
+		foreach (GameObject pooled in m_Pools[(int)type].m_PooledObjects)
+		{
+			pooled.GetComponent<cParticle>().Reset();
 		}
 	}
 
@@ -119,46 +84,45 @@ public class cParticlesManager : MonoBehaviour
 	/// </summary>
 	public void PauseParticles(bool bPause)
 	{
-		for (int type = 0; type < m_Pools.Length; type++)
+		foreach (cObjectPooler pool in m_Pools)
 		{
-			List<cParticle> pool = m_Pools[type];
-			for (int i = 0; i < pool.Count; i++)
+			if (pool == null)
 			{
-				if (pool[i].gameObject.activeSelf)
+				continue;
+			}
+
+			foreach (GameObject pooled in pool.m_PooledObjects)
+			{
+				if (pooled.activeSelf)
 				{
-					pool[i].Pause(bPause);
+					pooled.GetComponent<cParticle>().Pause(bPause);
 				}
 			}
 		}
 	}
 
 	/// <summary>
-	/// Gives the footstep particles the equipped court's material.
+	/// Gives the footstep particles, and the template later ones are copied from, the equipped
+	/// court's material.
 	/// </summary>
 	public void UpdateCourt()
 	{
 		cPitchManager pitchManager = cMasterManager.GetInstance().m_PitchManager;
 		int court = System.Array.IndexOf(pitchManager.m_Pitches, pitchManager.m_EquippedPitch);
-		if (court < 0 || court >= m_CourtFootstepMaterials.Length)
+		cObjectPooler pool = m_Pools[(int)cParticle.ePFX.FOOTSTEP];
+		if (court < 0 || court >= m_CourtFootstepMaterials.Length || pool == null)
 		{
 			return;
 		}
 
-		Material material = m_CourtFootstepMaterials[court];
-		cParticle template = GetTemplate(cParticle.ePFX.FOOTSTEP);
-		if (template != null)
+		SetMaterial((GameObject)pool.m_SourceObject, m_CourtFootstepMaterials[court]);
+		foreach (GameObject pooled in pool.m_PooledObjects)
 		{
-			SetMaterial(template, material);
-		}
-
-		List<cParticle> pool = m_Pools[(int)cParticle.ePFX.FOOTSTEP];
-		for (int i = 0; i < pool.Count; i++)
-		{
-			SetMaterial(pool[i], material);
+			SetMaterial(pooled, m_CourtFootstepMaterials[court]);
 		}
 	}
 
-	private void SetMaterial(cParticle particle, Material material)
+	private void SetMaterial(GameObject particle, Material material)
 	{
 		Renderer[] renderers = particle.GetComponentsInChildren<Renderer>(true);
 		for (int i = 0; i < renderers.Length; i++)
