@@ -24,9 +24,8 @@ namespace I2.Loc
 		{
 			get
 			{
-				Load();
-				int index = FindLanguage(PlayerPrefs.GetString(LanguagePrefsKey, string.Empty), true);
-				return s_Languages[index >= 0 ? index : 0];
+				int column = CurrentColumn();
+				return s_Languages[column];
 			}
 			set
 			{
@@ -54,13 +53,20 @@ namespace I2.Loc
 		/// <summary>The term in the current language; empty when the file lacks the term or its text.</summary>
 		public static string GetTermTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0)
 		{
-			Load();
-			int column = s_Languages.IndexOf(CurrentLanguage);
+			int column = CurrentColumn();
 			if (Term != null && s_Terms.TryGetValue(Term, out List<string> texts) && column < texts.Count)
 			{
 				return texts[column];
 			}
 			return string.Empty;
+		}
+
+		/// <summary>The chosen language's column, else the first.</summary>
+		private static int CurrentColumn()
+		{
+			Load();
+			int index = FindLanguage(PlayerPrefs.GetString(LanguagePrefsKey, string.Empty), true);
+			return index >= 0 ? index : 0;
 		}
 
 		private static int FindLanguage(string language, bool allowDiscartingRegion)

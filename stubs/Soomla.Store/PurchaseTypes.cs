@@ -26,7 +26,6 @@ namespace Soomla.Store
 		/// <summary>Throws NotEnoughGoodsException when the balance of the paying item is short.</summary>
 		internal override void Buy(string payload)
 		{
-			StoreEvents.OnItemPurchaseStarted(AssociatedItem);
 			if (StoreInventory.GetItemBalance(TargetItemId) < Amount)
 			{
 				throw new NotEnoughGoodsException(TargetItemId);

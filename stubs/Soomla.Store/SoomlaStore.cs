@@ -10,26 +10,24 @@ namespace Soomla.Store
 	{
 		public static bool Initialized { get; private set; }
 
-		/// <summary>Loads the catalogue and the saved holdings, raises OnSoomlaStoreInitialized, then refreshes the market items.</summary>
+		/// <summary>Loads the catalogue and the saved holdings, then refreshes the market items.</summary>
 		public static bool Initialize(IStoreAssets storeAssets)
 		{
 			StoreInfo.SetStoreAssets(storeAssets);
 			StoreInventory.Load();
 			Initialized = true;
-			Debug.Log("Store: initialised with " + StoreInfo.Goods.Count + " goods and " + StoreInfo.Currencies.Count + " currencies");
-			StoreEvents.OnSoomlaStoreInitialized();
+			Debug.Log("Store: initialised with " + storeAssets.GetGoods().Length + " goods and " + storeAssets.GetCurrencies().Length + " currencies");
 			RefreshMarketItemsDetails();
 			return true;
 		}
 
 		/// <summary>
-		/// OnMarketPurchaseStarted, then asks Billing: unpaid gives OnMarketPurchaseCancelled; paid gives the
-		/// item, then OnMarketPurchase and OnItemPurchased.
+		/// Asks Billing: unpaid gives OnMarketPurchaseCancelled; paid gives the item, then OnMarketPurchase
+		/// and OnItemPurchased.
 		/// </summary>
 		public static void BuyMarketItem(string productId, string payload)
 		{
 			PurchasableVirtualItem item = StoreInfo.GetPurchasableItemWithProductId(productId);
-			StoreEvents.OnMarketPurchaseStarted(item);
 			if (Billing.Purchase(productId))
 			{
 				CompleteMarketPurchase(item, payload);
@@ -41,10 +39,9 @@ namespace Soomla.Store
 			}
 		}
 
-		/// <summary>OnRestoreTransactionsStarted; each product Billing holds as paid is given (with OnMarketPurchase); then OnRestoreTransactionsFinished(true).</summary>
+		/// <summary>Each product Billing holds as paid is given (with OnMarketPurchase); then OnRestoreTransactionsFinished(true).</summary>
 		public static void RestoreTransactions()
 		{
-			StoreEvents.OnRestoreTransactionsStarted();
 			foreach (string productId in Billing.Restore())
 			{
 				CompleteMarketPurchase(StoreInfo.GetPurchasableItemWithProductId(productId), string.Empty);
@@ -75,17 +72,11 @@ namespace Soomla.Store
 	/// <summary>The store's events; handlers are added with += and removed with -=.</summary>
 	public static class StoreEvents
 	{
-		public static Action OnSoomlaStoreInitialized = delegate { };
 		public static Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged = delegate { };
 		public static Action<VirtualGood, int, int> OnGoodBalanceChanged = delegate { };
-		public static Action<EquippableVG> OnGoodEquipped = delegate { };
-		public static Action<EquippableVG> OnGoodUnEquipped = delegate { };
-		public static Action<PurchasableVirtualItem> OnItemPurchaseStarted = delegate { };
 		public static Action<PurchasableVirtualItem, string> OnItemPurchased = delegate { };
-		public static Action<PurchasableVirtualItem> OnMarketPurchaseStarted = delegate { };
 		public static Action<PurchasableVirtualItem> OnMarketPurchaseCancelled = delegate { };
 		public static Action<PurchasableVirtualItem, string, Dictionary<string, string>> OnMarketPurchase = delegate { };
-		public static Action OnRestoreTransactionsStarted = delegate { };
 		public static Action<bool> OnRestoreTransactionsFinished = delegate { };
 		public static Action<List<MarketItem>> OnMarketItemsRefreshFinished = delegate { };
 	}

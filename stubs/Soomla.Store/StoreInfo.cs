@@ -17,9 +17,6 @@ namespace Soomla.Store
 	/// <summary>The loaded catalogue: items by item id and product id, and the category of each good.</summary>
 	public static class StoreInfo
 	{
-		public static List<VirtualCurrency> Currencies { get; } = new List<VirtualCurrency>();
-		public static List<VirtualGood> Goods { get; } = new List<VirtualGood>();
-		public static List<VirtualCurrencyPack> CurrencyPacks { get; } = new List<VirtualCurrencyPack>();
 		public static List<VirtualCategory> Categories { get; } = new List<VirtualCategory>();
 
 		private static readonly Dictionary<string, VirtualItem> s_ItemsById = new Dictionary<string, VirtualItem>();
@@ -28,22 +25,15 @@ namespace Soomla.Store
 
 		internal static void SetStoreAssets(IStoreAssets storeAssets)
 		{
-			Currencies.Clear();
-			Goods.Clear();
-			CurrencyPacks.Clear();
 			Categories.Clear();
 			s_ItemsById.Clear();
 			s_ItemsByProductId.Clear();
 			s_CategoryByGoodId.Clear();
 
-			Currencies.AddRange(storeAssets.GetCurrencies());
-			Goods.AddRange(storeAssets.GetGoods());
-			CurrencyPacks.AddRange(storeAssets.GetCurrencyPacks());
 			Categories.AddRange(storeAssets.GetCategories());
 
-			var items = new List<VirtualItem>(Currencies);
-			items.AddRange(Goods);
-			items.AddRange(CurrencyPacks);
+			var items = new List<VirtualItem>(storeAssets.GetCurrencies());
+			items.AddRange(storeAssets.GetGoods());
 			foreach (VirtualItem item in items)
 			{
 				s_ItemsById[item.ItemId] = item;

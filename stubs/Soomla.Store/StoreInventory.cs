@@ -30,7 +30,6 @@ namespace Soomla.Store
 
 		private static void Save()
 		{
-			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(s_State));
 		}
 
@@ -54,7 +53,7 @@ namespace Soomla.Store
 			return balance;
 		}
 
-		/// <summary>Adds to the balance (a lifetime good goes to 1; a currency pack gives its currency).</summary>
+		/// <summary>Adds to the balance (a lifetime good goes to 1).</summary>
 		public static void GiveItem(string itemId, int amount)
 		{
 			StoreInfo.GetItemByItemId(itemId).Give(amount);
@@ -72,9 +71,9 @@ namespace Soomla.Store
 		}
 
 		/// <summary>
-		/// Buys one with the item's purchase type. With virtual items: OnItemPurchaseStarted, then
-		/// NotEnoughGoodsException when short, else the price is taken, the item given and OnItemPurchased
-		/// raised. With the market: see SoomlaStore.BuyMarketItem. An owned lifetime good is not bought again.
+		/// Buys one with the item's purchase type. With virtual items: NotEnoughGoodsException when
+		/// short, else the price is taken, the item given and OnItemPurchased raised. With the market:
+		/// see SoomlaStore.BuyMarketItem. An owned lifetime good is not bought again.
 		/// </summary>
 		public static void BuyItem(string itemId, string payload)
 		{
@@ -84,7 +83,6 @@ namespace Soomla.Store
 		/// <summary>Equips an owned EquippableVG (NotEnoughGoodsException when not owned), unequipping the others of its category.</summary>
 		public static void EquipVirtualGood(string goodItemId)
 		{
-			var good = (EquippableVG)StoreInfo.GetItemByItemId(goodItemId);
 			if (GetItemBalance(goodItemId) <= 0)
 			{
 				throw new NotEnoughGoodsException(goodItemId);
@@ -105,16 +103,14 @@ namespace Soomla.Store
 				s_State.equipped.Add(goodItemId);
 				Save();
 			}
-			StoreEvents.OnGoodEquipped(good);
 		}
 
 		public static void UnEquipVirtualGood(string goodItemId)
 		{
-			var good = (EquippableVG)StoreInfo.GetItemByItemId(goodItemId);
+			StoreInfo.GetItemByItemId(goodItemId);
 			if (s_State.equipped.Remove(goodItemId))
 			{
 				Save();
-				StoreEvents.OnGoodUnEquipped(good);
 			}
 		}
 

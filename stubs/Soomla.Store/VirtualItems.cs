@@ -70,32 +70,9 @@ namespace Soomla.Store
 		}
 	}
 
-	/// <summary>A pack that, when given, gives an amount of a currency.</summary>
-	public class VirtualCurrencyPack : PurchasableVirtualItem
+	/// <summary>A pack of a currency; the game's catalogue lists none, so it only names the type.</summary>
+	public class VirtualCurrencyPack
 	{
-		public int CurrencyAmount { get; }
-		public string CurrencyItemId { get; }
-
-		public VirtualCurrencyPack(string name, string description, string itemId, int currencyAmount, string currencyItemId, PurchaseType purchaseType)
-			: base(name, description, itemId, purchaseType)
-		{
-			CurrencyAmount = currencyAmount;
-			CurrencyItemId = currencyItemId;
-		}
-
-		internal override void Give(int amount)
-		{
-			StoreInventory.GiveItem(CurrencyItemId, CurrencyAmount * amount);
-		}
-
-		internal override void Take(int amount)
-		{
-			StoreInventory.TakeItem(CurrencyItemId, CurrencyAmount * amount);
-		}
-
-		internal override void RaiseBalanceChanged(int balance, int amountAdded)
-		{
-		}
 	}
 
 	/// <summary>A good: its balance changes raise OnGoodBalanceChanged.</summary>

@@ -19,15 +19,14 @@ namespace TMPro
 		}
 
 		public void SetText(string text) => this.text = text;
-		public void SetText(string text, float arg0) => this.text = Format(text, arg0, 0f, 0f);
-		public void SetText(string text, float arg0, float arg1) => this.text = Format(text, arg0, arg1, 0f);
-		public void SetText(string text, float arg0, float arg1, float arg2) => this.text = Format(text, arg0, arg1, arg2);
+		public void SetText(string text, float arg0) => this.text = Format(text, arg0, 0f);
+		public void SetText(string text, float arg0, float arg1) => this.text = Format(text, arg0, arg1);
 
 		/// <summary>
 		/// "{0}" is arg0 with no decimals, "{1:2}" is arg1 with two decimal places (rounded half away
-		/// from zero); argument indices 0-2; any other text is copied as it is.
+		/// from zero); argument indices 0-1; any other text is copied as it is.
 		/// </summary>
-		internal static string Format(string format, float arg0, float arg1, float arg2)
+		internal static string Format(string format, float arg0, float arg1)
 		{
 			if (format == null)
 			{
@@ -39,7 +38,7 @@ namespace TMPro
 				int close = format[i] == '{' ? format.IndexOf('}', i) : -1;
 				int index = close > i + 1 ? format[i + 1] - '0' : -1;
 				int places = 0;
-				bool valid = index >= 0 && index <= 2;
+				bool valid = index == 0 || index == 1;
 				if (valid && close > i + 2)
 				{
 					valid = format[i + 2] == ':' && int.TryParse(format.AsSpan(i + 3, close - i - 3), NumberStyles.None, CultureInfo.InvariantCulture, out places);
@@ -49,7 +48,7 @@ namespace TMPro
 					sb.Append(format[i]);
 					continue;
 				}
-				double value = index == 0 ? arg0 : index == 1 ? arg1 : arg2;
+				double value = index == 0 ? arg0 : arg1;
 				double rounded = Math.Round(value, places, MidpointRounding.AwayFromZero);
 				sb.Append((rounded == 0d ? 0d : rounded).ToString("F" + places, CultureInfo.InvariantCulture));
 				i = close;

@@ -13,8 +13,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> m_Listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) => m_Listeners.Add(call);
-		public void RemoveListener(UnityAction call) => m_Listeners.Remove(call);
-		public void RemoveAllListeners() => m_Listeners.Clear();
 		internal void CopyListeners(UnityEvent from) => m_Listeners.AddRange(from.m_Listeners);
 
 		public void Invoke()

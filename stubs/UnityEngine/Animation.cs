@@ -7,9 +7,9 @@
 //   animation.clip = clip;                          // default clip, played on enable when
 //   animation.playAutomatically = true;             //   playAutomatically (the default)
 // Nothing is sampled; a clip only keeps time. When its time passes an event's time, the event's
-// function is called on every script of the Animation's object, with intParameter / floatParameter /
-// stringParameter when the method takes an int / float / string. A Once clip stops at its end and
-// the next queued clip starts; a Loop clip goes on (its time keeps growing, events fire each lap).
+// function is called on every script of the Animation's object, with intParameter / stringParameter
+// when the method takes an int / string. A Once clip stops at its end and the next queued clip
+// starts; a Loop clip goes on (its time keeps growing, events fire each lap).
 // Instantiated copies share the clips and have their own play state.
 using System;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ namespace UnityEngine
 		public string functionName { get; set; }
 		public float time { get; set; }
 		public int intParameter { get; set; }
-		public float floatParameter { get; set; }
 		public string stringParameter { get; set; }
 	}
 
@@ -82,7 +81,7 @@ namespace UnityEngine
 					float t = lap * length + e.time;
 					if ((t > from || (includeFrom && t >= from)) && t <= to)
 					{
-						EnginePlayer.Send(receiver, e.functionName, null, e,
+						EnginePlayer.Send(receiver, e.functionName, e,
 							"'" + receiver.name + "' AnimationEvent '" + e.functionName + "' on animation '" + stateName + "' has no receiver! Are you missing a component?");
 						if (!stillRunning())
 						{
@@ -108,7 +107,6 @@ namespace UnityEngine
 		public AnimationClip clip { get; }
 		public string name { get; }
 		public float time { get; set; }
-		public float speed { get; set; } = 1f;
 		public float length => clip.length;
 		public WrapMode wrapMode => clip.wrapMode == WrapMode.Loop ? WrapMode.Loop : WrapMode.Once;
 
@@ -237,7 +235,7 @@ namespace UnityEngine
 			}
 			bool loop = state.wrapMode == WrapMode.Loop && state.length > 0f;
 			float from = state.time;
-			float to = from + Time.deltaTime * state.speed;
+			float to = from + Time.deltaTime;
 			if (!loop && to >= state.length)
 			{
 				to = state.length;

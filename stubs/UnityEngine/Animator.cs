@@ -10,7 +10,7 @@
 // Each frame (while enabled and active): the initial state is entered if none is; a pending trigger
 // (one per frame, in the order set) moves to its state; else the state's time advances, its events
 // are sent and its behaviours get OnStateUpdate. Entering a state calls OnStateEnter. Disabling the
-// Animator (or deactivating its object) resets it: it starts again from the initial state.
+// Animator pauses it; deactivating its object resets it: it starts again from the initial state.
 // Unknown triggers are ignored. Instantiated copies share the states and have their own play state.
 using System.Collections.Generic;
 
@@ -127,14 +127,7 @@ namespace UnityEngine
 				{
 					return;
 				}
-				try
-				{
-					b.OnStateUpdate(this, Info, 0);
-				}
-				catch (System.Exception e)
-				{
-					EnginePlayer.Report(e);
-				}
+				EnginePlayer.Call(b, _ => b.OnStateUpdate(this, Info, 0));
 			}
 			if (Running(state) && state.nextState != null && m_Time >= state.length)
 			{
@@ -157,21 +150,18 @@ namespace UnityEngine
 				{
 					return;
 				}
-				try
-				{
-					b.OnStateEnter(this, Info, 0);
-				}
-				catch (System.Exception e)
-				{
-					EnginePlayer.Report(e);
-				}
+				EnginePlayer.Call(b, _ => b.OnStateEnter(this, Info, 0));
 			}
 		}
 
+		/// <summary>Disabling the component pauses it; deactivating its object resets it.</summary>
 		internal override void EngineDisable()
 		{
-			m_State = null;
-			m_Triggers.Clear();
+			if (!gameObject.activeInHierarchy)
+			{
+				m_State = null;
+				m_Triggers.Clear();
+			}
 		}
 
 		internal override void OnInstantiated()

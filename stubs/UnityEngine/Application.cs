@@ -50,6 +50,20 @@ namespace UnityEngine
 			EnginePlayer.QuitRequested = true;
 		}
 
+		/// <summary>GAME_REMOTE_DATA_URL, or the file:// URL of the repository's stubs/remote-data/; it ends in '/'.</summary>
+		public static string RemoteDataUrl
+		{
+			get
+			{
+				string url = Environment.GetEnvironmentVariable("GAME_REMOTE_DATA_URL");
+				if (string.IsNullOrEmpty(url))
+				{
+					url = new Uri(Path.Combine(RepoRoot, "stubs", "remote-data")).AbsoluteUri;
+				}
+				return url.EndsWith("/") ? url : url + "/";
+			}
+		}
+
 		/// <summary>The folder holding Game.csproj, found upwards from the current folder or the program's; else the current folder.</summary>
 		public static string RepoRoot => s_RepoRoot ??= FindRepoRoot(Directory.GetCurrentDirectory()) ?? FindRepoRoot(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
 

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void GetComponentsInChildren<T>(List<T> results) => gameObject.GetComponentsInChildren(results);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
 		internal virtual bool IsEnabled => true;
 		internal virtual void EngineAwake() { }

@@ -86,7 +86,7 @@ namespace UnityEngine
 				}
 				return;
 			}
-			m_Wait = m_Routine.Current is IEnumerator nested && !(nested is CustomYieldInstruction) ? Start(m_Owner, nested) : m_Routine.Current;
+			m_Wait = m_Routine.Current is IEnumerator nested ? Start(m_Owner, nested) : m_Routine.Current;
 			m_ResumeFrame = EnginePlayer.s_Frame + 1;
 			if (m_Wait is Coroutine child)
 			{

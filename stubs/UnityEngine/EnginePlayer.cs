@@ -84,21 +84,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>
-		/// Makes a root object a prefab: an asset outside the scene. It and its children are never
-		/// active in the hierarchy (no Awake, Update, FindObjectsOfType), it survives scene loads, and
-		/// Instantiate makes live copies with its own active flags. Mark it before adding components
-		/// (inside a scene builder, any time before the builder returns).
-		/// </summary>
-		public static void MakePrefab(GameObject root)
-		{
-			if (root.transform.m_Parent != null)
-			{
-				throw new ArgumentException("A prefab must be a root object.");
-			}
-			root.m_IsPrefab = true;
-		}
-
 		/// <summary>Steps frames for that much game time (stops early once the game asks to quit).</summary>
 		public static void Run(float seconds)
 		{
@@ -128,7 +113,6 @@ namespace UnityEngine
 			Coroutine.Clear();
 			UnityEngine.SceneManagement.SceneManager.ClearRequest();
 			Input.Reset();
-			Screen.SetDisplay(Screen.DefaultWidth, Screen.DefaultHeight);
 			PlayerPrefs.Reload();
 			s_Frame = 0;
 			s_Building = 0;
@@ -189,7 +173,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_Objects.ToArray())
 			{
-				if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_DontDestroyOnLoad && !go.m_IsPrefab)
+				if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_DontDestroyOnLoad)
 				{
 					DestroyNow(go);
 				}
@@ -229,22 +213,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A new hierarchy (Instantiate) comes to life.</summary>
-		internal static void Activate(GameObject root)
-		{
-			if (s_Building > 0)
-			{
-				foreach (Component c in root.GetComponentsInChildren<Component>(true))
-				{
-					s_PendingAwake.Add(c);
-				}
-			}
-			else if (root.activeInHierarchy)
-			{
-				ActivateTree(root);
-			}
-		}
-
+		/// <summary>Wakes or disables the components whose activity changed (wasActive false for a new hierarchy from Instantiate).</summary>
 		internal static void ActivityChanged(GameObject go, bool wasActive)
 		{
 			bool active = go.activeInHierarchy;
@@ -271,15 +240,13 @@ namespace UnityEngine
 			{
 				return;
 			}
-			if (b.m_Enabled && !b.m_EnabledCalled)
+			if (b.m_Enabled)
 			{
-				b.m_EnabledCalled = true;
-				b.EngineEnable();
+				Wake(b);
 			}
-			else if (!b.m_Enabled && b.m_EnabledCalled)
+			else
 			{
-				b.m_EnabledCalled = false;
-				b.EngineDisable();
+				Disable(b);
 			}
 		}
 
@@ -323,16 +290,21 @@ namespace UnityEngine
 		{
 			foreach (Component c in go.m_Components.ToArray())
 			{
-				if (c.m_EnabledCalled)
-				{
-					c.m_EnabledCalled = false;
-					c.EngineDisable();
-				}
+				Disable(c);
 			}
 			Coroutine.StopAll(go);
 			foreach (Transform child in go.transform.m_Children.ToArray())
 			{
 				DeactivateTree(child.gameObject);
+			}
+		}
+
+		static void Disable(Component c)
+		{
+			if (c.m_EnabledCalled)
+			{
+				c.m_EnabledCalled = false;
+				c.EngineDisable();
 			}
 		}
 		#endregion
@@ -381,11 +353,7 @@ namespace UnityEngine
 					Debug.LogError("Can't destroy Transform component of '" + t.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
 					break;
 				case Component c:
-					if (c.m_EnabledCalled)
-					{
-						c.m_EnabledCalled = false;
-						c.EngineDisable();
-					}
+					Disable(c);
 					if (c.m_Awoken)
 					{
 						c.EngineDestroy();
@@ -416,7 +384,6 @@ namespace UnityEngine
 
 		static void MarkDestroyed(GameObject go)
 		{
-			Coroutine.StopAll(go);
 			foreach (Component c in go.m_Components)
 			{
 				c.m_Destroyed = true;
@@ -469,10 +436,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method of that name (any visibility, no or one parameter) on every script of the object.
-		/// For an animation event the parameter is the event's int, float or string (or the event itself).
+		/// Calls the animation event's method (any visibility, no or one parameter) on every script of the
+		/// object; the parameter is the event's int or string (or the event itself).
 		/// </summary>
-		internal static void Send(GameObject go, string methodName, object value, AnimationEvent evt, string noReceiver)
+		internal static void Send(GameObject go, string methodName, AnimationEvent evt, string noReceiver)
 		{
 			bool received = false;
 			foreach (Component c in go.m_Components.ToArray())
@@ -488,7 +455,7 @@ namespace UnityEngine
 				}
 				received = true;
 				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new[] { evt != null ? EventArgument(evt, ps[0].ParameterType) : value };
+				object[] args = ps.Length == 0 ? null : new[] { EventArgument(evt, ps[0].ParameterType) };
 				Invoke(c, m, args);
 			}
 			if (!received)
@@ -502,10 +469,6 @@ namespace UnityEngine
 			if (type == typeof(int))
 			{
 				return evt.intParameter;
-			}
-			if (type == typeof(float))
-			{
-				return evt.floatParameter;
 			}
 			if (type == typeof(string))
 			{

@@ -10,12 +10,7 @@ namespace UnityEngine
 		internal readonly List<Component> m_Components = new List<Component>();
 		internal bool m_ActiveSelf = true;
 		internal bool m_DontDestroyOnLoad;
-		internal bool m_IsPrefab;
 		Transform m_Transform;
-
-		public GameObject() : this("New Game Object", false)
-		{
-		}
 
 		public GameObject(string name) : this(name, false)
 		{
@@ -44,7 +39,7 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf => m_ActiveSelf;
-		public bool activeInHierarchy => m_ActiveSelf && !m_IsPrefab && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy);
 
 		public bool CompareTag(string tag) => this.tag == tag;
 
@@ -210,9 +205,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		/// <summary>Calls the method of that name (any visibility) on every script of this object.</summary>
-		public void SendMessage(string methodName, object value = null) =>
-			EnginePlayer.Send(this, methodName, value, null, "SendMessage " + methodName + " has no receiver!");
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	/// <summary>
@@ -53,7 +52,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButtonDown(int button) => button == 0 && s_Touching && s_Touch.phase == TouchPhase.Began;
-		public static bool GetMouseButton(int button) => button == 0 && s_Touching && s_Touch.phase != TouchPhase.Ended && s_Touch.phase != TouchPhase.Canceled;
 		public static bool GetMouseButtonUp(int button) => button == 0 && s_Touching && (s_Touch.phase == TouchPhase.Ended || s_Touch.phase == TouchPhase.Canceled);
 		public static bool GetKeyDown(KeyCode key) => s_KeysDown.Contains(key);
 
@@ -61,7 +59,7 @@ namespace UnityEngine
 		public static void SetTouch(Vector2 position, TouchPhase phase)
 		{
 			s_Touching = true;
-			s_Touch = new Touch { position = position, phase = phase, fingerId = 0 };
+			s_Touch = new Touch { position = position, phase = phase };
 			s_MousePosition = new Vector3(position.x, position.y, 0f);
 		}
 

@@ -94,37 +94,38 @@ namespace UnityEngine
 
 		static FieldInfo[] SerializedFields(Type type)
 		{
-			lock (s_Fields)
+			if (s_Fields.TryGetValue(type, out FieldInfo[] cached))
 			{
-				if (s_Fields.TryGetValue(type, out FieldInfo[] cached))
+				return cached;
+			}
+			List<Type> chain = new List<Type>();
+			for (Type t = type; t != null && t != typeof(object) && !IsEngineObjectClass(t); t = t.BaseType)
+			{
+				chain.Insert(0, t);
+			}
+			List<FieldInfo> fields = new List<FieldInfo>();
+			foreach (Type t in chain)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					return cached;
-				}
-				List<Type> chain = new List<Type>();
-				for (Type t = type; t != null && t != typeof(object) && !IsEngineObjectClass(t); t = t.BaseType)
-				{
-					chain.Insert(0, t);
-				}
-				List<FieldInfo> fields = new List<FieldInfo>();
-				foreach (Type t in chain)
-				{
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (IsSerializedField(f) && IsSerializable(f.FieldType, true))
 					{
-						bool marked = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-						if (marked && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && IsSerializable(f.FieldType, true))
-						{
-							fields.Add(f);
-						}
+						fields.Add(f);
 					}
 				}
-				return s_Fields[type] = fields.ToArray();
 			}
+			return s_Fields[type] = fields.ToArray();
 		}
+
+		/// <summary>Public or [SerializeField], and not readonly or [NonSerialized] (its type decides the rest; Instantiate uses it too).</summary>
+		internal static bool IsSerializedField(FieldInfo f) =>
+			(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false);
 
 		// The engine's own classes (Object, Component, MonoBehaviour ...) hold no serialized script fields.
 		static bool IsEngineObjectClass(Type t) => t.Assembly == typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t);
 
-		static Type ElementType(Type type)
+		/// <summary>The element type of a T[] (one dimension) or a List&lt;T&gt;, else null.</summary>
+		internal static Type ElementType(Type type)
 		{
 			if (type.IsArray && type.GetArrayRank() == 1)
 			{

@@ -131,7 +131,7 @@ namespace UnityEngine
 				clone.transform.localPosition = root.transform.position;
 				clone.transform.localRotation = root.transform.rotation;
 			}
-			EnginePlayer.Activate(clone);
+			EnginePlayer.ActivityChanged(clone, false);
 			return map[original];
 		}
 
@@ -183,7 +183,7 @@ namespace UnityEngine
 						arrayCopy.SetValue(CopyValue(array.GetValue(i), map, deep, depth + 1), i);
 					}
 					return arrayCopy;
-				case IList list when IsList(list.GetType()):
+				case IList list when JsonUtility.ElementType(list.GetType()) != null:
 					var listCopy = (IList)Activator.CreateInstance(list.GetType());
 					foreach (object item in list)
 					{
@@ -224,7 +224,7 @@ namespace UnityEngine
 					{
 						fields.Add((f, false));
 					}
-					else if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
+					else if (JsonUtility.IsSerializedField(f) && SerializableElement(JsonUtility.ElementType(f.FieldType) ?? f.FieldType))
 					{
 						fields.Add((f, true));
 					}
@@ -234,17 +234,6 @@ namespace UnityEngine
 		}
 
 		static bool HasSerializable(Type t) => t.IsDefined(typeof(SerializableAttribute), false);
-
-		static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
-
-		static bool Serializable(Type t)
-		{
-			if (t.IsArray)
-			{
-				return t.GetArrayRank() == 1 && SerializableElement(t.GetElementType());
-			}
-			return IsList(t) ? SerializableElement(t.GetGenericArguments()[0]) : SerializableElement(t);
-		}
 
 		static bool SerializableElement(Type t) =>
 			t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)

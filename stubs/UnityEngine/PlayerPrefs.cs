@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Typed key/value store, loaded from the file on first use and written by Save() (the engine
-	/// player also saves at quit). File: {"key": {"int": 1}, "key2": {"float": 0.5}, "key3": {"string": "x"}}.
+	/// player also saves at quit). File: {"key": {"int": 1}, "key2": {"string": "x"}}.
 	/// </summary>
 	public static class PlayerPrefs
 	{
@@ -33,22 +33,18 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) => Values.Remove(key);
 		public static void DeleteAll() => Values.Clear();
 
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 
 		public static void SetInt(string key, int value) => Values[key] = value;
-		public static void SetFloat(string key, float value) => Values[key] = value;
 		public static void SetString(string key, string value) => Values[key] = value ?? "";
 
 		/// <summary>Writes every key to the file.</summary>
 		public static void Save()
 		{
 			string path = FilePath;
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			using (MemoryStream stream = new MemoryStream())
 			{
 				using (Utf8JsonWriter writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
@@ -60,7 +56,6 @@ namespace UnityEngine
 						switch (pair.Value)
 						{
 						case int i: writer.WriteNumber("int", i); break;
-						case float f: writer.WriteNumber("float", f); break;
 						default: writer.WriteString("string", (string)pair.Value); break;
 						}
 						writer.WriteEndObject();
@@ -94,7 +89,6 @@ namespace UnityEngine
 						values[entry.Name] = typed.Name switch
 						{
 							"int" => typed.Value.GetInt32(),
-							"float" => typed.Value.GetSingle(),
 							_ => (object)typed.Value.GetString(),
 						};
 					}

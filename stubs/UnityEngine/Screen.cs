@@ -4,7 +4,6 @@ namespace UnityEngine
 	/// <summary>Platforms the engine reports; the stand-in runs as Android.</summary>
 	public enum RuntimePlatform
 	{
-		IPhonePlayer = 8,
 		Android = 11,
 	}
 
@@ -39,13 +38,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Records the quality level the game picks.</summary>
+	/// <summary>Quality levels: nothing is rendered, so the level the game picks changes nothing.</summary>
 	public static class QualitySettings
 	{
-		static int s_Level;
-
-		public static int GetQualityLevel() => s_Level;
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => s_Level = index;
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
+		{
+			// Nothing is drawn here, so a quality level has nothing to change; the game keeps its choice itself.
+		}
 	}
 }

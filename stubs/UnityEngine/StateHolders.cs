@@ -43,8 +43,6 @@ namespace UnityEngine
 
 		public void SetColor(string name, Color value) => m_Properties[name] = value;
 		public void SetFloat(string name, float value) => m_Properties[name] = value;
-		public Color GetColor(string name) => m_Properties.TryGetValue(name, out object v) && v is Color c ? c : default;
-		public float GetFloat(string name) => m_Properties.TryGetValue(name, out object v) && v is float f ? f : 0f;
 	}
 
 	/// <summary>Per-renderer overrides of material properties.</summary>
@@ -54,8 +52,6 @@ namespace UnityEngine
 
 		public void SetColor(string name, Color value) => m_Values[name] = value;
 		public void SetFloat(string name, float value) => m_Values[name] = value;
-		public Color GetColor(string name) => m_Values.TryGetValue(name, out object v) && v is Color c ? c : default;
-		public float GetFloat(string name) => m_Values.TryGetValue(name, out object v) && v is float f ? f : 0f;
 	}
 
 	/// <summary>
@@ -111,8 +107,6 @@ namespace UnityEngine
 		internal override void OnInstantiated() => m_Instance = null;
 
 		public void SetPropertyBlock(MaterialPropertyBlock properties) => m_Block = new Dictionary<string, object>(properties.m_Values);
-
-		public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.m_Values = new Dictionary<string, object>(m_Block);
 	}
 
 	/// <summary>A trail behind a moving object; no trail points are kept without rendering.</summary>
@@ -227,22 +221,19 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Sound player as a state holder: playing from Play until Stop, or until the clip's length has
-	/// passed at the current pitch (unless looping); one-shots count as playing while they last.
+	/// passed at the current pitch (unless looping).
 	/// </summary>
 	public sealed class AudioSource : Behaviour
 	{
 		PlaybackClock m_Clock;
-		float m_OneShotsEndAt = float.NegativeInfinity;
 		bool m_Paused;
 
 		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 
 		public bool isPlaying =>
-			(clip != null && m_Clock.running && (loop || m_Clock.elapsed * Math.Abs(pitch) < clip.length)) || Time.time < m_OneShotsEndAt;
+			clip != null && m_Clock.running && (loop || m_Clock.elapsed * Math.Abs(pitch) < clip.length);
 
 		public void Play() => PlayDelayed(0f);
 
@@ -255,19 +246,10 @@ namespace UnityEngine
 			}
 		}
 
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-		{
-			if (clip != null && CanPlay())
-			{
-				m_OneShotsEndAt = Math.Max(m_OneShotsEndAt, Time.time + clip.length / Math.Max(Math.Abs(pitch), 0.0001f));
-			}
-		}
-
 		public void Stop()
 		{
 			m_Clock.Stop();
 			m_Paused = false;
-			m_OneShotsEndAt = float.NegativeInfinity;
 		}
 
 		public void Pause()

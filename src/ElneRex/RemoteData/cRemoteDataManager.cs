@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using System.Xml;
 using UnityEngine;
@@ -108,12 +107,7 @@ namespace ElneRex.RemoteData
 		/// <summary>The server's base URL, ending in '/'.</summary>
 		public string GetComponentPath()
 		{
-			string url = Environment.GetEnvironmentVariable("GAME_REMOTE_DATA_URL");
-			if (string.IsNullOrEmpty(url))
-			{
-				url = new Uri(Path.Combine(Application.RepoRoot, "stubs", "remote-data")).AbsoluteUri;
-			}
-			return url.EndsWith("/") ? url : url + "/";
+			return Application.RemoteDataUrl;
 		}
 
 		/// <summary>The text at the URL, or null (with a warning) when it cannot be fetched.</summary>
