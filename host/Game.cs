@@ -269,15 +269,23 @@ namespace Host
 			var texts = new List<KeyValuePair<string, string>>();
 			foreach (cPage page in ActivePages())
 			{
-				foreach (TMP_Text text in page.GetComponentsInChildren<TMP_Text>())
+				foreach (TMP_Text text in PageTexts(page))
 				{
-					if (text.isActiveAndEnabled && text.text.Length > 0)
-					{
-						texts.Add(new KeyValuePair<string, string>(text.name, text.text));
-					}
+					texts.Add(new KeyValuePair<string, string>(text.name, text.text));
 				}
 			}
 			return texts;
+		}
+
+		static IEnumerable<TMP_Text> PageTexts(cPage page)
+		{
+			foreach (TMP_Text text in page.GetComponentsInChildren<TMP_Text>())
+			{
+				if (text.isActiveAndEnabled && text.text.Length > 0)
+				{
+					yield return text;
+				}
+			}
 		}
 
 		/// <summary>The text of the visible text object with that name, or null.</summary>
@@ -299,15 +307,20 @@ namespace Host
 			var buttons = new List<Button>();
 			foreach (cPage page in ActivePages())
 			{
-				foreach (Button button in page.GetComponentsInChildren<Button>())
-				{
-					if (button.IsActive() && button.IsInteractable())
-					{
-						buttons.Add(button);
-					}
-				}
+				buttons.AddRange(PageButtons(page));
 			}
 			return buttons;
+		}
+
+		static IEnumerable<Button> PageButtons(cPage page)
+		{
+			foreach (Button button in page.GetComponentsInChildren<Button>())
+			{
+				if (button.IsActive() && button.IsInteractable())
+				{
+					yield return button;
+				}
+			}
 		}
 
 		/// <summary>
@@ -321,19 +334,13 @@ namespace Host
 			foreach (cPage page in ActivePages())
 			{
 				sb.Append("page ").Append(page.m_Page).Append('\n');
-				foreach (TMP_Text text in page.GetComponentsInChildren<TMP_Text>())
+				foreach (TMP_Text text in PageTexts(page))
 				{
-					if (text.isActiveAndEnabled && text.text.Length > 0)
-					{
-						sb.Append("  ").Append(text.name).Append(": ").Append(text.text.Replace("\n", " ")).Append('\n');
-					}
+					sb.Append("  ").Append(text.name).Append(": ").Append(text.text.Replace("\n", " ")).Append('\n');
 				}
-				foreach (Button button in page.GetComponentsInChildren<Button>())
+				foreach (Button button in PageButtons(page))
 				{
-					if (button.IsActive() && button.IsInteractable())
-					{
-						sb.Append("  button ").Append(button.name).Append('\n');
-					}
+					sb.Append("  button ").Append(button.name).Append('\n');
 				}
 			}
 			AppendField(sb);

@@ -5,7 +5,6 @@ namespace ElneRex.FFSocial
 	{
 		public enum eUpdateDataRules
 		{
-			ALWAYS,
 			ONLY_IF_LARGER,
 		}
 
@@ -16,9 +15,10 @@ namespace ElneRex.FFSocial
 			return m_HighestLevel;
 		}
 
+		/// <summary>The game's one rule, ONLY_IF_LARGER, keeps the higher level.</summary>
 		public void UpdateHighestLevel(int level, eUpdateDataRules rule)
 		{
-			if (rule == eUpdateDataRules.ALWAYS || level > m_HighestLevel)
+			if (level > m_HighestLevel)
 			{
 				m_HighestLevel = level;
 			}
