@@ -105,6 +105,8 @@ public class cGameManager : MonoBehaviour
 			{
 				if (!mm.m_UIMAnager.IsPageActive(cPage.ePage.LOCKER_SCREEN))
 				{
+					// The lockers' tutorial goes with them when they are left unopened.
+					mm.m_UIMAnager.HidePage(cPage.ePage.TUTORIAL_LOCKERS);
 					ContinueAfterLevel();
 				}
 				break;
