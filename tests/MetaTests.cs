@@ -479,6 +479,20 @@ public class MetaTests
 
 	#region The rules these rest on
 	[Fact]
+	public void LockersLeftUnopenedTakeTheirTutorialWithThem()
+	{
+		using (new GameSession())
+		{
+			StartLockerGame(3);
+			Assert.True(Page(cPage.ePage.TUTORIAL_LOCKERS));
+			Press("LockerContinueButton");
+			Game.Wait(0.5f);   // the lockers' page goes out, then their tutorial
+			Assert.False(Page(cPage.ePage.LOCKER_SCREEN));
+			Assert.False(Page(cPage.ePage.TUTORIAL_LOCKERS));
+		}
+	}
+
+	[Fact]
 	public void SaveDataIgnoresIndexesOutOfRangeAndKeepsPitchesNewUntilSeen()
 	{
 		using (GameSession session = new GameSession())
