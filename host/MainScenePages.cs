@@ -528,7 +528,7 @@ namespace Host
 			RectTransform one = Kit.Ui("OneButton", ff, 540f, 600f, 600f, 200f);
 			Kit.Button("FFOkButton", one, 540f, 600f, 400f, 150f, HidePage(cPage.ePage.FF_MESSAGE_SCREEN));
 			RectTransform two = Kit.Ui("TwoButtons", ff, 540f, 600f, 1000f, 200f, false);
-			Kit.Button("FFOpenButton", two, 300f, 600f, 400f, 150f, OpenFFMessageUrl, HidePage(cPage.ePage.FF_MESSAGE_SCREEN));
+			Kit.Button("FFOpenButton", two, 300f, 600f, 400f, 150f, () => ElneRex.RemoteData.cRemoteDataManager.GetInstance().OpenFFMessageUrl(), HidePage(cPage.ePage.FF_MESSAGE_SCREEN));
 			Kit.Button("FFCloseButton", two, 780f, 600f, 400f, 150f, HidePage(cPage.ePage.FF_MESSAGE_SCREEN));
 			message.m_OneButtonLayout = one.gameObject;
 			message.m_TwoButtonLayout = two.gameObject;
@@ -560,14 +560,6 @@ namespace Host
 			Transform privacy = Page(cPage.ePage.PRIVACY_SCREEN, "PrivacyPage");
 			Kit.Text("PrivacyText", privacy, 540f, 1200f, "WE KEEP YOUR DATA ON THIS DEVICE. PLEASE ACCEPT TO PLAY.");
 			Kit.Button("AcceptPrivacyButton", privacy, 540f, 700f, 400f, 160f, m_PrivacyScreen.AcceptPrivacy);
-		}
-
-		/// <summary>The FF message's link, opened by its second button.</summary>
-		static void OpenFFMessageUrl()
-		{
-			string title, body, url;
-			ElneRex.RemoteData.cRemoteDataManager.GetInstance().GetFFMessageContents(out title, out body, out url);
-			Application.OpenURL(url);
 		}
 
 		void BuildTutorialPages()

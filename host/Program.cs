@@ -3,9 +3,9 @@ using System;
 namespace Host
 {
 	/// <summary>
-	/// The start: boots the game (GAME_DATA_DIR, GAME_REMOTE_DATA_URL and GAME_SEED as DESIGN.md
-	/// says), then carries out the commands read from standard input, one a line, to its end (or
-	/// until the game quits), and exits 0.
+	/// The start: boots the game (GAME_DATA_DIR, GAME_REMOTE_DATA_URL and GAME_SEED as the README's
+	/// settings say), then carries out the commands read from standard input, one a line, to its
+	/// end (or until the game quits), and exits 0.
 	/// </summary>
 	public static class Program
 	{

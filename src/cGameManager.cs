@@ -58,6 +58,12 @@ public class cGameManager : MonoBehaviour
 	private float						m_fAdsPageClosedTime = float.MinValue;
 	private bool						m_bGameEnded;
 
+	private const string				m_SessionsKey = "FFMessage_Sessions";
+	private const string				m_UpdateSessionsKey = "FFMessage_UpdateSessions";
+	private const string				m_VersionKey = "FFMessage_P4Version";
+	private int							m_iSessions;
+	private int							m_iUpdateSessions;
+
 	#region mono_behaviour
 	void Awake()
 	{
@@ -66,7 +72,22 @@ public class cGameManager : MonoBehaviour
 
 	void Start()
 	{
+		CountSession();
 		StartState(eState.TITLE_SCREEN_MENU);
+	}
+
+	/// <summary>
+	/// Counts this session, and this session since the app's version last changed, for the FF
+	/// message's rules.
+	/// </summary>
+	void CountSession()
+	{
+		int version = cMasterManager.GetInstance().m_FatApp.GetP4Version();
+		m_iSessions = PlayerPrefs.GetInt(m_SessionsKey, 0) + 1;
+		m_iUpdateSessions = PlayerPrefs.GetInt(m_VersionKey, version) == version ? PlayerPrefs.GetInt(m_UpdateSessionsKey, 0) + 1 : 1;
+		PlayerPrefs.SetInt(m_SessionsKey, m_iSessions);
+		PlayerPrefs.SetInt(m_UpdateSessionsKey, m_iUpdateSessions);
+		PlayerPrefs.SetInt(m_VersionKey, version);
 	}
 
 	void Update()
@@ -307,7 +328,7 @@ public class cGameManager : MonoBehaviour
 
 	/// <summary>
 	/// Back on the title after a game, at most one page opens over it: the free gift when ready,
-	/// else the rate-me request, else the FF message once enough games are played.
+	/// else the rate-me request, else the FF message once enough games and sessions are played.
 	/// </summary>
 	void ShowAfterGamePage()
 	{
@@ -322,7 +343,8 @@ public class cGameManager : MonoBehaviour
 		{
 			mm.m_UIMAnager.ShowPage(cPage.ePage.RATE_ME_SCREEN);
 		}
-		else if (runs >= mm.m_TweakablesManager.m_NumberOfRunsBeforeFFMessage && mm.m_RemoteDataManager.HasFFMessageToShow())
+		else if (runs >= mm.m_TweakablesManager.m_NumberOfRunsBeforeFFMessage && m_iSessions >= mm.m_TweakablesManager.m_NumberOfSessionsBeforeFFMessage &&
+			m_iUpdateSessions >= mm.m_TweakablesManager.m_NumberOfPostUpdateSessionsBeforeFFMessage && mm.m_RemoteDataManager.HasFFMessageToShow())
 		{
 			mm.m_UIMAnager.ShowPage(cPage.ePage.FF_MESSAGE_SCREEN);
 		}

@@ -284,8 +284,8 @@ public class cRunManager : MonoBehaviour
 		}
 
 		mm.m_PathManager.IncreaseStep();
-		mm.m_ObstaclesManager.NextRound();
 		tutorial.SetRunningState(cTutorialManager.eRunningState.NEXTROUND);
+		mm.m_ObstaclesManager.NextRound();
 	}
 
 	void StartShooting()

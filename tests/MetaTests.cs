@@ -387,20 +387,34 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void FFMessagePageShowsTheRemoteMessage()
+	public void FFMessageOpensAfterAGameFromTheSecondSessionAndItsButtonOpensTheLink()
 	{
-		using (GameSession session = new GameSession())
+		using (Server server = new Server())
 		{
-			Assert.True(M.m_RemoteDataManager.HasFFMessageToShow());
-			Press("SettingsButton");
-			Press("FFButton");
-			Assert.Equal("New courts", Game.Text("FFTitle"));
-			Assert.Equal("Unlock characters to open new courts.", Game.Text("FFBody"));
-			Assert.DoesNotContain(Game.ActiveButtons(), b => b.name == "FFOpenButton"); // no link
-			Press("FFOkButton");
-			Assert.False(Page(cPage.ePage.FF_MESSAGE_SCREEN));
-			Restart(session);
-			Assert.False(M.m_RemoteDataManager.HasFFMessageToShow());
+			server.Replace("ff_message.xml", "<url></url>", "<url>https://example.com/courts</url>");
+			using (GameSession session = new GameSession())
+			{
+				CompleteRuns(4);
+				M.m_FreeGiftManager.MarkGiftAsCollected();
+				PlayAndLose();
+				Assert.False(Page(cPage.ePage.FF_MESSAGE_SCREEN)); // the first session shows none
+
+				Restart(session);
+				PlayAndLose();
+				Assert.True(Page(cPage.ePage.FF_MESSAGE_SCREEN), Game.Show());
+				Game.Wait(0.5f);
+				Assert.Equal("New courts", Game.Text("FFTitle"));
+				Assert.Equal("Unlock characters to open new courts.", Game.Text("FFBody"));
+				TextWriter console = Console.Out;
+				StringWriter output = new StringWriter();
+				Console.SetOut(output);
+				Press("FFOpenButton");
+				Console.SetOut(console);
+				Assert.Contains("[app] open url https://example.com/courts", output.ToString());
+				Assert.False(Page(cPage.ePage.FF_MESSAGE_SCREEN));
+				Restart(session);
+				Assert.False(M.m_RemoteDataManager.HasFFMessageToShow());
+			}
 		}
 	}
 
@@ -449,7 +463,7 @@ public class MetaTests
 	}
 
 	[Fact]
-	public void CloudUploadReachesTheServerAndAchievementsAndTheHighScoreReachSignIn()
+	public void CloudUploadReachesTheServerAndAchievementsAndABestMadeSignedOutReachSignInAfterARestart()
 	{
 		SignInService.Reset();
 		CloudSaveServer.Reset();
@@ -460,9 +474,14 @@ public class MetaTests
 			M.m_StoreManager.GiveItemForFree(FatStore.KEYS_CURRENCY_ITEM_ID, 3, "test");
 			Assert.Equal(100, SignInService.GetAchievement(service, keysAchievement));
 
+			Press("SettingsButton");
+			Press("SignInButton");
+			Press("CloseSettingsButton");
 			PlayAndLose();
 			int best = M.m_SocialManager.GetMe().GetHighscore("Main");
 			Assert.True(best > 0);
+			Assert.Equal(0, SignInService.GetScore(service, "Main")); // signed out, kept for later
+			Restart(session);
 			Assert.Equal(best, SignInService.GetScore(service, "Main"));
 
 			Press("SettingsButton");

@@ -519,19 +519,24 @@ public class PlayTests
 		}
 	}
 
-	/// <summary>cTutorialManager and cObstacle: the first defender halts short of the player and the game waits for the pass, which dodges him and is recorded.</summary>
+	/// <summary>cTutorialManager and cObstacle: the first defender, coming in at level 2's first pass, which ends the move tutorial, halts short of the player and the game waits for the pass, which dodges him and is recorded.</summary>
 	[Fact]
 	public void TheDefenderTutorialHaltsTheFirstDefenderUntilThePass()
 	{
 		using (new GameSession())
 		{
-			SkipTutorials(Tutorial.DEFENDER);
-			M.m_PlayerSave.SetRunStat(Stats.LEVELS_COMPLETED, 1);
+			SkipTutorials(Tutorial.RUNNING, Tutorial.DEFENDER);
 			TapToPlay();
-			while (!M.m_PathManager.CanSpawnRunner())
-			{
-				Pass();
-			}
+			PassToTheShot();
+			Shoot("gold");
+			WaitForState(GameState.RESULTS_SCREEN_SUCCESS);
+			Assert.True(Game.WaitUntil(() => M.m_GameManager.m_RoundUpScreen.CanSkip(), 3f));
+			TapToPlay();
+			cPathManager.sPathStepInfo second = M.m_PathManager.m_CurrentPath[1];
+			second.spawnRunner = true;   // a defender comes in at step 2
+			M.m_PathManager.m_CurrentPath[1] = second;
+			Assert.True(Game.WaitUntil(() => M.m_TutorialManager.GetRunningTutorialState() == cTutorialManager.eRunningState.SHOWN, 1f));
+			Pass();
 			Assert.True(Game.WaitUntil(() => M.m_TutorialManager.GetDefenderTutorialState() == cTutorialManager.eDefenderState.SHOWN, 5f));
 			Assert.Contains("TutorialDefenderText: PASS BEFORE THE DEFENDER STEALS THE BALL!", Game.Show());
 			float clock = Clock;

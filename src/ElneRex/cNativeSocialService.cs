@@ -81,10 +81,6 @@ namespace ElneRex
 		{
 			m_Instance = this;
 			cNativeSocial.Agent = this;
-		}
-
-		void Start()
-		{
 			SignIn();
 		}
 

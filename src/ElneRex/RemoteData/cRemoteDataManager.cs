@@ -155,6 +155,12 @@ namespace ElneRex.RemoteData
 			url = m_FFUrl;
 		}
 
+		/// <summary>The FF message's link, opened by its Open button.</summary>
+		public void OpenFFMessageUrl()
+		{
+			Application.OpenURL(m_FFUrl);
+		}
+
 		/// <summary>True when a message was fetched that has not been shown yet.</summary>
 		public bool HasFFMessageToShow()
 		{
