@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -137,10 +138,11 @@ public class cCharacterSelectScreen : MonoBehaviour
 			animationBase.transform.SetParent(character.transform);
 
 			// Moves every model child under the animation root, so the Animation found later
-			// drives the whole model.
-			foreach(Transform child in character.transform)
+			// drives the whole model. A copy of the child list is walked, as each move changes it.
+			foreach(Transform child in character.transform.Cast<Transform>().ToArray())
 			{
-				child.SetParent(animationBase.transform);
+				if(child != animationBase.transform)
+					child.SetParent(animationBase.transform);
 			}
 
 			var characterTransform = character.transform;
@@ -671,15 +673,17 @@ public class cCharacterSelectScreen : MonoBehaviour
 		{
 			m_LeftButton.SetActive(false);
 			m_RightButton.SetActive(true);
-			// At either end one arrow is hidden, so any held-arrow repeat is stopped because its
-			// button-up event may never arrive.
-			MoveToNextCharacter_PointerUp();
+			// At either end one arrow is hidden, so a held repeat of that arrow is stopped because
+			// its button-up event may never arrive.
+			if (m_ScrollArrowButtonHeldDown == 1)
+				MoveToPreviousCharacter_PointerUp();
 		}
 		else if(Index == (m_Characters.Count - 1))
 		{
 			m_LeftButton.SetActive(true);
 			m_RightButton.SetActive(false);
-			MoveToNextCharacter_PointerUp();
+			if (m_ScrollArrowButtonHeldDown == 0)
+				MoveToNextCharacter_PointerUp();
 		}
 		else
 		{

@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 
@@ -52,12 +53,14 @@ public class cCharacterUnlockedScreen : MonoBehaviour
         // add the animation template to it
         //==========================
         GameObject animTemplate = Instantiate(cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate);
-        // The template becomes a child first, so the loop below also visits it; the children moved
-        // under it are then animated by the template's Animation.
+        // The template becomes a child first, so the loop below skips it; the children moved
+        // under it are then animated by the template's Animation. A copy of the child list is
+        // walked, as each move changes it.
         animTemplate.transform.SetParent(prefabInstance.transform);
-        foreach (Transform childTransform in prefabInstance.transform)
+        foreach (Transform childTransform in prefabInstance.transform.Cast<Transform>().ToArray())
         {
-            childTransform.SetParent(animTemplate.transform);
+            if (childTransform != animTemplate.transform)
+                childTransform.SetParent(animTemplate.transform);
         }
 
         //==========================

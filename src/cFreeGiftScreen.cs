@@ -271,8 +271,8 @@ public class cFreeGiftScreen : MonoBehaviour
 
 
 					// The store grant happens only once, after the last key lands, with the full
-					// amount.
-					if ( m_NumKeysMoved >= m_NumItemsToGive )
+					// amount. No more keys fly than there are key transforms.
+					if ( m_NumKeysMoved >= m_NumItemsToGive || m_NumKeysMoved >= m_Keys.Length )
 					{
 						cMasterManager.GetInstance().m_StoreManager.GiveItemForFree( m_SoomlaIDToGive, m_NumItemsToGive, "Free Gift" );
 

@@ -19,6 +19,12 @@ public class cLockerItemColours : MonoBehaviour
 		m_bInitialised = true;
 	}
 
+	private void OnDestroy()
+	{
+		// The per-renderer copy goes with the item.
+		if (m_MaterialInstance) Destroy(m_MaterialInstance);
+	}
+
 	public void UpdateColours(cTeamColours teamColours)
 	{
 		if (!m_bInitialised)

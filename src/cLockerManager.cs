@@ -617,7 +617,7 @@ public class cLockerManager : MonoBehaviour
 				int nLockerVideoFixEnabled = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.SAVE_STAT);
 				
 				int nLockerVideoFixSessionValue = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.RUN_STAT);
-				if(nLockerVideoFixEnabled <= 1 && nLockerVideoFixSessionValue <= 1)
+				if(nLockerVideoFixEnabled <= 0 && nLockerVideoFixSessionValue <= 1)
 				{
 					return true;
 				}

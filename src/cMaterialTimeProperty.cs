@@ -56,12 +56,12 @@ public class cMaterialTimeProperty : MonoBehaviour
 	private void SetupImageMaterial()
 	{		
 		// The first target sets the instance; later targets reuse it, so all three share one
-		// material.
+		// material. An image's material is shared, so the image gets a copy of its own.
 		if(m_MaterialInstance == null)
         {
-            m_MaterialInstance = m_Image.material;
+            m_MaterialInstance = new Material(m_Image.material);
         }
-        else if(m_MaterialInstance) 
+        if(m_MaterialInstance) 
         {
             m_Image.material = m_MaterialInstance;
         }
@@ -72,8 +72,8 @@ public class cMaterialTimeProperty : MonoBehaviour
 		if(m_MaterialInstance == null || bForceChange)
         {
 			// On a forced change the old instance is destroyed before a new copy is taken, so
-			// copies do not pile up.
-			if(m_MaterialInstance) Destroy(m_MaterialInstance);
+			// copies do not pile up; one the renderer still uses is kept, as it comes back again.
+			if(m_MaterialInstance && m_MaterialInstance != m_Renderer.sharedMaterial) Destroy(m_MaterialInstance);
 
             m_MaterialInstance = m_Renderer.material;
         }
@@ -81,6 +81,12 @@ public class cMaterialTimeProperty : MonoBehaviour
         {
             m_Renderer.material = m_MaterialInstance;
         }
+	}
+
+	void OnDestroy()
+	{
+		// The copy made for this component goes with it.
+		if(m_MaterialInstance) Destroy(m_MaterialInstance);
 	}
 
 	private void SetupInlineGraphicMaterial()

@@ -28,7 +28,7 @@ public class cObjectPooler : MonoBehaviour
 		{
 			// Only inactive objects still parented here are reused; objects moved elsewhere count
 			// as taken.
-			if (!m_PooledObjects[i].activeInHierarchy && m_PooledObjects[i].transform.parent.GetInstanceID() == transform.GetInstanceID()) 
+			if (!m_PooledObjects[i].activeInHierarchy && m_PooledObjects[i].transform.parent == transform) 
 			{
 				m_PooledObjects[i].SetActive(true);
 				return m_PooledObjects[i];
@@ -37,9 +37,10 @@ public class cObjectPooler : MonoBehaviour
 		
 		if (m_bWillGrow) 
 		{
-			// A new object is created inactive, so an object returned when the pool grows is not
-			// activated.
-			return CreateObject();
+			// A new object is created inactive; like a reused one, it is activated when handed out.
+			GameObject newObject = CreateObject();
+			newObject.SetActive(true);
+			return newObject;
 		}
 		
 		return null;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 
 public class cObstacle : MonoBehaviour {
     
@@ -512,8 +513,9 @@ public class cObstacle : MonoBehaviour {
         //Move all children from the reference model into the animator/parent
         GameObject newAnimator = GameObject.Instantiate(m_ObstaclesManager.m_AnimationTemplate) as GameObject;
         // All the model's children are moved under a fresh animation template, and the template is
-        // put under the model. The Animation component therefore drives the same bones.
-        foreach (Transform child in newModel.transform)
+        // put under the model. The Animation component therefore drives the same bones. A copy of
+        // the child list is walked, as each move changes it.
+        foreach (Transform child in newModel.transform.Cast<Transform>().ToArray())
         {
             child.transform.SetParent(newAnimator.transform);
         }

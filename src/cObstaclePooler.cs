@@ -48,7 +48,8 @@ public class cObstaclePooler : MonoBehaviour
 		o.transform.parent = transform;
 		o.SetActive(false);
 
-		var newObstacle = o.GetComponentInChildren<cObstacle>();
+		// The copy is inactive by now, so the lookup includes inactive objects.
+		var newObstacle = o.GetComponentInChildren<cObstacle>(true);
 		
 		m_PooledObstacles.Add(newObstacle);
 		newObstacle.SetType(m_Type);

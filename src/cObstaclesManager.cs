@@ -343,7 +343,7 @@ public class cObstaclesManager : MonoBehaviour
 		}
 		else
 		{
-			position.x += success ? pathManager.m_PlayerWidth : -pathManager.m_PlayerWidth * 1.5f;
+			position.x += success ? pathManager.m_PlayerWidth : -pathManager.m_PlayerWidth * 0.5f;
 		}
 
 		return position;

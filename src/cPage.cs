@@ -90,6 +90,11 @@ public class cPage : MonoBehaviour
 			m_bIsTransitioningIN = true;
 			m_bIsTransitioningOUT = false;
 		}
+		else
+		{
+			// With no animator there is no transition, so the buttons come on at once.
+			TransitionInComplete();
+		}
 
 		m_nShownCount ++;
 

@@ -91,7 +91,7 @@ public class cPitchManager : MonoBehaviour {
 		}
 		
 		// The category name is compared case-insensitively, unlike the item ids.
-		if (string.Compare(category.Name, "Pitches", true) == 0) {
+		if (string.Compare(category.Name, "Courts", true) == 0) {
 			for (int i = 0, length = m_Pitches.Length; i < length; i++) {
 				if (string.Compare(vg.ItemId, m_Pitches[i].m_SoomlaID) == 0)
 				{

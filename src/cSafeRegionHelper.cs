@@ -135,15 +135,15 @@ public class cSafeRegionHelper : MonoBehaviour
                         fReflowDeltaY = -fCurrSafeBottom;
                     } break;
                     case (eHelperType.LEFT): {
-                        fReflowDeltaX = fCurrSafeLeft;
+                        fReflowDeltaX = -fCurrSafeLeft;
                     } break;
                     case (eHelperType.RIGHT): {
-                        fReflowDeltaX = -fCurrSafeRight;
+                        fReflowDeltaX = fCurrSafeRight;
                     } break;
                     case (eHelperType.LEFT_AND_RIGHT): {
-                        // Centres between unequal insets, e.g. borders 40 and 30 give (30-40)/2 =
+                        // Centres between unequal insets, e.g. left 40 and right 30 give (30-40)/2 =
                         // -5, moving the rect right by 5.
-                        fReflowDeltaX = ((m_fRightBorder - m_fLeftBorder) * 0.5f);
+                        fReflowDeltaX = ((fCurrSafeRight - fCurrSafeLeft) * 0.5f);
                     } break;
                     case (eHelperType.TOP_AND_BOTTOM): {
                         fReflowDeltaY = ((m_fBottomBorder - m_fTopBorder) * 0.5f);
@@ -151,7 +151,7 @@ public class cSafeRegionHelper : MonoBehaviour
                     case (eHelperType.ALL):
                     default: {
                         fReflowDeltaY = ((m_fBottomBorder - m_fTopBorder) * 0.5f);
-                        fReflowDeltaX = ((m_fRightBorder - m_fLeftBorder) * 0.5f);
+                        fReflowDeltaX = ((fCurrSafeRight - fCurrSafeLeft) * 0.5f);
                     } break;
                 }
 

@@ -559,10 +559,9 @@ public class cShootingManager : MonoBehaviour
 					SetShootingState(eShootingState.GREEN_SHOT);
 					break;
 				}
-				// A forced fail still enters GREEN_SHOT.
 				case eForceResult.RESULT_FAIL:
 				{
-					SetShootingState(eShootingState.GREEN_SHOT);
+					SetShootingState(eShootingState.FAIL_SHOT);
 					break;
 				}
 				case eForceResult.RESULT_NONE:

@@ -47,9 +47,8 @@ public class cShuffleBag<T>
             return  m_Elements[0];
         }
 
-        // Next excludes its upper bound, so the element at the cursor is never picked in the same
-        // draw; it can only stay in place by being swapped with a lower index.
-        int rnd = m_Random.Next(0, m_Cursor);
+        // Next excludes its upper bound, so the cursor is included by adding one.
+        int rnd = m_Random.Next(0, m_Cursor + 1);
                 
         T result = m_Elements[rnd];
         // Swapping the pick to the cursor slot and then lowering the cursor keeps every drawn item

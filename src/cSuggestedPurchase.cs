@@ -1,5 +1,6 @@
 using UnityEngine;
 using TMPro;
+using System.Linq;
 
 public class cSuggestedPurchase : MonoBehaviour
 {
@@ -58,12 +59,14 @@ public class cSuggestedPurchase : MonoBehaviour
 		}
 
 		// The character's children move under an animation holder so the Animation component below
-		// can find and play the idle clip.
+		// can find and play the idle clip. A copy of the child list is walked, as each move changes
+		// it.
 		GameObject anim_holder = (GameObject)Instantiate(cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate);
 		anim_holder.transform.SetParent(newCharacterItem.transform);
-		foreach(Transform child in newCharacterItem.transform)
+		foreach(Transform child in newCharacterItem.transform.Cast<Transform>().ToArray())
 		{
-			child.SetParent(anim_holder.transform);
+			if(child != anim_holder.transform)
+				child.SetParent(anim_holder.transform);
 		}
 		Transform characterTransform = newCharacterItem.transform;
 		

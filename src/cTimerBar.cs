@@ -126,6 +126,8 @@ public class cTimerBar : MonoBehaviour {
         {
             if (percentage <= m_fRedPercentage)
             {
+                m_fRedColourPulseTimer = 0;
+                m_Text.color = m_TextWarningColour;
                 cMasterManager.GetInstance().m_ScreenEdgeWarningManager.Show();
             }
 

@@ -45,6 +45,24 @@ public class GameSession : IDisposable
 
 	public static string Run(string command) => Game.Run(command);
 
+	/// <summary>Gives every character model a second part beside its rig, as a model with a mesh and a skeleton has.</summary>
+	public static void AddAModelPart()
+	{
+		foreach (UnityEngine.GameObject model in Master.m_CharacterManager.m_Characters.Select(c => c.m_CharacterPrefab).Distinct())
+		{
+			new UnityEngine.GameObject("Mesh").transform.SetParent(model.transform, false);
+		}
+	}
+
+	/// <summary>Both parts of a shown copy of a model sit under its animation template, which so animates the whole model.</summary>
+	public static void AssertAnimatesEveryPart(UnityEngine.Transform model)
+	{
+		foreach (string part in new[] { "Rig", "Mesh" })
+		{
+			Assert.NotNull(model.GetComponentsInChildren<UnityEngine.Transform>(true).Single(t => t.name == part).parent.GetComponent<UnityEngine.Animation>());
+		}
+	}
+
 	public void Dispose()
 	{
 		Game.Quit();

@@ -149,8 +149,13 @@ public class MetaTests
 		using (GameSession session = new GameSession())
 		{
 			M.m_StoreManager.GiveItemForFree(FatStore.CHARACTER_ATLANTA_ITEM_ID, 1, "test");
+			GameSession.AddAModelPart();
 			Press("CharactersButton");
 			Assert.Equal("1\\67", Game.Text("CharacterCount"));
+			foreach (Transform model in UnityEngine.Object.FindObjectsOfType<cCharacterSelectScreen>().Single().m_CharacterContainer.transform)
+			{
+				GameSession.AssertAnimatesEveryPart(model);
+			}
 			Press("NextCharacterButton");
 			Assert.Equal("#Atlanta", Game.Text("CharacterName"));
 			Press("NextCharacterButton");
@@ -172,6 +177,15 @@ public class MetaTests
 			Assert.Equal(FatStore.CHARACTER_ATLANTA_ITEM_ID, M.m_CharacterManager.m_EquippedCharacter.m_SoomlaID);
 			Press("CharactersButton");
 			Assert.Equal("#Atlanta", Game.Text("CharacterName"));
+
+			// A character of another model: the team's blockers take it, all its parts animated.
+			GameSession.AddAModelPart();
+			M.m_StoreManager.GiveItemForFree(FatStore.CHARACTER_BLUEDRESS_ITEM_ID, 1, "test");
+			M.m_CharacterManager.EquipCharacter(FatStore.CHARACTER_BLUEDRESS_ITEM_ID);
+			foreach (cObstacle blocker in M.m_ObstaclesManager.m_TeamBlockerPool.m_PooledObstacles)
+			{
+				GameSession.AssertAnimatesEveryPart(blocker.m_CharacterInstance.transform);
+			}
 		}
 	}
 
@@ -191,6 +205,10 @@ public class MetaTests
 			string won = M.m_CharacterManager.GetLastAwardedCharacter().m_SoomlaID;
 			Assert.Equal(1, M.m_StoreManager.GetItemBalance(won));
 			Assert.Equal("You unlocked " + M.m_StoreManager.GetItemName(won) + "!", Game.Text("LockerWonText"));
+			GameSession.AddAModelPart();
+			Press("ViewCharacterButton");
+			Transform pedestal = UnityEngine.Object.FindObjectsOfType<cCharacterUnlockedScreen>().Single().m_CharacterPrefabContainer;
+			GameSession.AssertAnimatesEveryPart(pedestal.GetChild(pedestal.childCount - 1));
 
 			// Later games, unhelped, until one ends with no match (the lockers are shuffled at random);
 			// then the video gives a key for one more locker, which (after a video) is helped to a win.
@@ -217,20 +235,23 @@ public class MetaTests
 		}
 	}
 
-	[Fact]
-	public void FreeGiftWhenReadyGivesItsKeysThenIsNotReadyAndPausingSchedulesTheReminders()
+	[Theory]
+	[InlineData(1, "You got 1 key!")]
+	[InlineData(4, "You got 4 keys!")] // more keys than the screen has keys to fly
+	public void FreeGiftWhenReadyGivesItsKeysThenIsNotReadyAndPausingSchedulesTheReminders(int keys, string reward)
 	{
 		NotificationService.Reset();
 		using (GameSession session = new GameSession())
 		{
+			M.m_FreeGiftManager.m_Gifts[0].m_NumItems = keys;
 			Press("FreeGiftButton");
 			Assert.Equal("TAP TO OPEN", Game.Text("TapToOpen"));
 			Game.Tap(540f, 1000f);
 			Assert.True(Game.WaitUntil(() => Game.Text("RewardText") != null && Game.ActiveButtons().Exists(b => b.name == "FreeGiftNextButton"), 5f), Game.Show());
-			Assert.Equal("You got 1 key!", Game.Text("RewardText"));
+			Assert.Equal(reward, Game.Text("RewardText"));
 			Press("FreeGiftNextButton");
-			Assert.Equal(1, M.m_StoreManager.GetItemBalance(FatStore.KEYS_CURRENCY_ITEM_ID));
-			Assert.Equal("1", Game.Text("Keys"));
+			Assert.Equal(keys, M.m_StoreManager.GetItemBalance(FatStore.KEYS_CURRENCY_ITEM_ID));
+			Assert.Equal(keys.ToString(), Game.Text("Keys"));
 			Assert.DoesNotContain(Game.ActiveButtons(), b => b.name == "FreeGiftButton");
 			Assert.False(M.m_FreeGiftManager.IsFreeGiftReady());
 
@@ -274,6 +295,11 @@ public class MetaTests
 			Restart(session);
 			Assert.Equal(FatStore.COURT_CONCRETE_ITEM_ID, M.m_PitchManager.m_EquippedPitch.m_SoomlaID);
 			Assert.Null(Game.Text("NewCourt"));
+
+			// A court given by the store is unlocked and new at once.
+			M.m_StoreManager.GiveItemForFree(FatStore.COURT_BLUE_ASPHALT_ITEM_ID, 1, "test");
+			Game.Wait(1.5f);
+			Assert.Equal("NEW!", Game.Text("NewCourt"));
 		}
 	}
 
@@ -333,6 +359,7 @@ public class MetaTests
 			Press("EnglishButton");
 			Assert.Equal("OFF", Game.Text("SoundState"));
 
+			UnityEngine.Object.DestroyImmediate(M.m_UIMAnager.GetPageAnimator(cPage.ePage.CREDITS_SCREEN)); // a page with no transition
 			Press("CreditsButton");
 			Assert.Equal("1.0 - 1", Game.Text("Version"));
 			Press("CloseCreditsButton");

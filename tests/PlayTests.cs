@@ -246,8 +246,10 @@ public class PlayTests
 			Pass();
 			Pass();
 			Pass(false);
+			GameSession.AddAModelPart();
 			AtTheOffer("NoThanksButton");
 			Assert.True(Game.WaitUntil(() => Game.Text("Best") != null, 1f));
+			GameSession.AssertAnimatesEveryPart(UnityEngine.Object.FindObjectsOfType<cSuggestedPurchase>().Single().m_CharacterItem);
 			string screen = Game.Show();
 			Assert.Contains("GameOver: GAME OVER", screen);
 			Assert.Contains("FinalScore: 4", screen);
@@ -549,6 +551,24 @@ public class PlayTests
 			Assert.Equal(cRunManager.eState.RUNNING, M.m_RunManager.GetState());
 			Assert.Equal(0, RunStat(Stats.TURNOVERS));
 		}
+	}
+
+	/// <summary>cShuffleBag, which deals the shooting positions and the lockers: each round gives every item once, in an order drawn anew.</summary>
+	[Fact]
+	public void AShuffleBagDealsEachRoundInANewRandomOrder()
+	{
+		var bag = new cShuffleBag<int>();
+		bag.Add(0);
+		bag.Add(1);
+		var firsts = new List<int>();
+		for (int round = 0; round < 20; round++)
+		{
+			int first = bag.GetNext();
+			Assert.Equal(1 - first, bag.GetNext());
+			firsts.Add(first);
+		}
+		// Not a fixed sequence of orders: some round starts as the one before it did.
+		Assert.Contains(firsts.Zip(firsts.Skip(1)), pair => pair.First == pair.Second);
 	}
 	#endregion
 }

@@ -4,6 +4,7 @@ namespace UnityEngine
 	/// <summary>Platforms the engine reports; the stand-in runs as Android.</summary>
 	public enum RuntimePlatform
 	{
+		IPhonePlayer = 8,
 		Android = 11,
 	}
 

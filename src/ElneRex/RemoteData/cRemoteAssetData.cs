@@ -293,6 +293,14 @@ namespace ElneRex.RemoteData
 
         private void AssetDownloadFailed(string assetName, string error)
         {
+            Debug.LogError("cRemoteAssetData: " + assetName + " download failed: " + error);
+
+            // A failed last download still ends the batch, so the assets downloaded before it
+            // reach their registered objects.
+            if (m_AssetsToProcess.TrueForAll(sasset => sasset.assetName == assetName))
+            {
+                m_bRefreshAssets = true;
+            }
         }
 
         private string GetAssetDownloadPath(string assetName)
@@ -367,25 +375,35 @@ namespace ElneRex.RemoteData
             if (File.Exists(m_AssetManifestFile))
             {
                 m_AssetManifest.Clear();
-                using (FileStream fs = File.Open(m_AssetManifestFile, FileMode.Open))
+                try
                 {
-                    using (CryptoStream cryptoStream = StreamEncryption.CreateDecryptionStream(key, fs))
+                    using (FileStream fs = File.Open(m_AssetManifestFile, FileMode.Open))
                     {
-                        StreamReader sr = new StreamReader(cryptoStream);
-                        string value = sr.ReadToEnd();
-                        Dictionary<string, System.Object> manifest = Facebook.MiniJSON.Json.Deserialize(value) as Dictionary<string, System.Object>;
-                        foreach (var item in manifest)
+                        using (CryptoStream cryptoStream = StreamEncryption.CreateDecryptionStream(key, fs))
                         {
-                            Dictionary<string, object> manifestVal = item.Value as Dictionary<string, object>;
-                            // Saving is off here so the file is not rewritten once per entry while
-                            // it is being read.
-                            SetAsset(item.Key, manifestVal["assetData"] as string, manifestVal["crc"] as string, false);
-                        }
-                        m_bRefreshAssets = true;
+                            StreamReader sr = new StreamReader(cryptoStream);
+                            string value = sr.ReadToEnd();
+                            Dictionary<string, System.Object> manifest = Facebook.MiniJSON.Json.Deserialize(value) as Dictionary<string, System.Object>;
+                            foreach (var item in manifest)
+                            {
+                                Dictionary<string, object> manifestVal = item.Value as Dictionary<string, object>;
+                                // Saving is off here so the file is not rewritten once per entry while
+                                // it is being read.
+                                SetAsset(item.Key, manifestVal["assetData"] as string, manifestVal["crc"] as string, false);
+                            }
+                            m_bRefreshAssets = true;
 
-						cryptoStream.Close();
+							cryptoStream.Close();
+                        }
+                        fs.Close();
                     }
-                    fs.Close();
+                }
+                catch (Exception)
+                {
+                    // A file cut short, e.g. by the app being killed while saving, is dropped so the
+                    // next launch starts from the base manifest.
+                    m_AssetManifest.Clear();
+                    File.Delete(m_AssetManifestFile);
                 }
             }
         }
@@ -472,8 +490,8 @@ namespace ElneRex.RemoteData
 				m_NewAssets.Add(assetName);
 
 				// Only the last queued item sets the refresh flag. Registered objects are then
-				// updated once per batch.
-				var bComplete = (m_AssetsToProcess.Count == 1);
+				// updated once per batch. Copies of this asset queued again count as this item.
+				var bComplete = m_AssetsToProcess.TrueForAll(sasset => sasset.assetName == assetName);
 
 				// Trigger 'downloaded event'
 				OnAssetDataDownloaded(assetName, request.text, bComplete);
@@ -482,9 +500,9 @@ namespace ElneRex.RemoteData
 					m_bRefreshAssets = true;
 				}
 			}
-			catch
+			catch (Exception e)
 			{
-
+				AssetDownloadFailed(assetName, e.Message);
 			}
             
             m_AssetsToProcess.RemoveAll(sasset => sasset.assetName == assetName);

@@ -149,9 +149,9 @@ namespace ElneRex.SaveData
 
       for (int i = 0, count = cAchievements.achievementIDs.Length; i < count; ++i)
       {
-        // This sends every entry whose stored value is at least 1.0, whether flagged as changed or
+        // This sends every completed entry (stored as 100 percent), whether flagged as changed or
         // not, and leaves the changed flags untouched.
-        if (saveData.m_AchievementProgressData[i] >= 1.0f)
+        if (saveData.m_AchievementProgressData[i] >= 100.0f)
         {
           achievements.Add(cAchievements.achievementIDs[i], saveData.m_AchievementProgressData[i]);
         }  

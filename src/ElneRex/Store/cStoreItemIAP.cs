@@ -33,6 +33,11 @@ namespace ElneRex.Store
             StoreEvents.OnMarketItemsRefreshFinished += OnRefreshMarketItemDetails;
         }
 
+        void OnDestroy()
+        {
+            StoreEvents.OnMarketItemsRefreshFinished -= OnRefreshMarketItemDetails;
+        }
+
         void OnEnable()
         {
             Refresh();

@@ -17,8 +17,9 @@ namespace ElneRex.UI
         /// cleared later.
         /// </summary>
         void Awake() {
-            if(m_DisableOnAndroid) this.gameObject.SetActive(false);
-            if(m_DisableOnStoreBuild) this.gameObject.SetActive(false);
+            if(m_DisableOnAndroid && Application.platform == RuntimePlatform.Android) this.gameObject.SetActive(false);
+            if(m_DisableOniOS && Application.platform == RuntimePlatform.IPhonePlayer) this.gameObject.SetActive(false);
+            if(m_DisableOnStoreBuild && !Debug.isDebugBuild) this.gameObject.SetActive(false);
         }
     }
 }

@@ -45,9 +45,8 @@ namespace ElneRex.UI
 		{
 			if ( m_Text == null ) return;
 
-			// Assumes an agent is always set; this class does not check cNativeSocial.AgentSet
-			// before reading Agent.
-			if ( FFSocial.cNativeSocial.Agent.IsLoggedIn() )
+			// With no agent set the button offers to sign in.
+			if ( FFSocial.cNativeSocial.AgentSet && FFSocial.cNativeSocial.Agent.IsLoggedIn() )
 			{
 				if ( m_UseTranslation == true )
 					m_Text.text = LocalizationManager.GetTermTranslation( m_SignOutText );
