@@ -141,9 +141,8 @@ namespace Host
 			timeBonus.m_bTotal = true;
 			Balance("Keys", content, 540f, 1650f, FatStore.KEYS_CURRENCY_ITEM_ID);
 
-			cPitchManager pitches = m_PitchManager;
 			Button characters = Kit.Button("CharactersButton", content, 180f, 300f, 200f, 160f, ShowPage(cPage.ePage.CHARACTER_SELECT));
-			Button courts = Kit.Button("CourtsButton", content, 420f, 300f, 200f, 160f, ShowPage(cPage.ePage.PITCH_SELECT), pitches.EnteredPitchScreen);
+			Button courts = Kit.Button("CourtsButton", content, 420f, 300f, 200f, 160f, ShowPage(cPage.ePage.PITCH_SELECT), m_PitchManager.EnteredPitchScreen);
 			cNewPitchExclamation exclamation = courts.gameObject.AddComponent<cNewPitchExclamation>();
 			exclamation.m_ExclamationMarker = Kit.Text("NewCourt", courts.transform, 480f, 360f, "NEW!").gameObject;
 			Button settings = Kit.Button("SettingsButton", content, 660f, 300f, 200f, 160f, ShowPage(cPage.ePage.SETTINGS_SCREEN));

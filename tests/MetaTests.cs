@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using Stats = cSaveDataComponent_Player.eStats;
 
-/// <summary>Jobs 9 to 19 of the game around the runs: characters, lockers, gifts, courts, adverts, settings, rate-me, FF message, back key, remote data, cloud and sign-in.</summary>
+/// <summary>The game around the runs: characters, lockers, gifts, courts, adverts, settings, rate-me, FF message, back key, remote data, cloud and sign-in.</summary>
 public class MetaTests
 {
 	static cMasterManager M => GameSession.Master;
@@ -30,7 +30,7 @@ public class MetaTests
 
 	static void SkipTutorials()
 	{
-		for (int i = 1; i <= 4; i++)
+		for (int i = (int)cTutorialManager.eTutorialIndex.RUNNING; i <= (int)cTutorialManager.eTutorialIndex.LOCKERS; i++)
 		{
 			M.m_PlayerSave.GetSaveData().SetHasCompletedTutorial(i, true);
 		}
@@ -141,7 +141,7 @@ public class MetaTests
 
 	static int Now => (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 
-	#region 9 to 19: one test a job
+	#region The game around the runs
 	[Fact]
 	public void CharacterSelectBrowsesEquipsAnOwnedCharacterKeptAfterRestartAndAPurchaseEndsUnpaid()
 	{

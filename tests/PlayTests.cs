@@ -9,7 +9,7 @@ using Stats = cSaveDataComponent_Player.eStats;
 using StatType = cSaveDataComponent_Player.eStatType;
 using Tutorial = cTutorialManager.eTutorialIndex;
 
-/// <summary>Issue 8, jobs 2 to 8 (a level, failing, the shot, level complete, game over, continue by video, tutorials), then the rules they rest on.</summary>
+/// <summary>Playing the game (a level, failing, the shot, level complete, game over, continue by video, tutorials), then the rules it rests on.</summary>
 public class PlayTests
 {
 	static cMasterManager M => GameSession.Master;
@@ -86,7 +86,7 @@ public class PlayTests
 		Assert.True(Game.Press(button), button);
 	}
 
-	#region Jobs
+	#region Playing a level
 	[Fact]
 	public void TapToPlayThenRightPassesScoreAddTimeAndAdvanceThePath()
 	{
@@ -109,7 +109,7 @@ public class PlayTests
 		}
 	}
 
-	/// <summary>Jobs 3 and 7: each way to fail, then the video continues the run as the kind of failure says.</summary>
+	/// <summary>Each way to fail, then the video continues the run as the kind of failure says.</summary>
 	[Theory]
 	[InlineData("wrong pass", FailState.FAIL_PASS, "ContinuePassing")]
 	[InlineData("steal", FailState.FAIL_PASS, "ContinuePassing")]
