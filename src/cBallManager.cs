@@ -40,13 +40,13 @@ public class cBallManager : MonoBehaviour {
                 // Runs 0 to 1 over the lerp; the timer is clamped above so the last frame lands
                 // exactly on the marker.
                 float value = m_fLerpingTimer / m_fLerpTime;
-                Vector3 vec3 = Vector3.Lerp(m_StartingPosition, m_BallMarker.position, value);
+                Vector3 position = Vector3.Lerp(m_StartingPosition, m_BallMarker.position, value);
                 if (m_fArcHeight != 0) {
                     // Sine arc peaks halfway: with arcHeight 1 and value 0.5 the ball sits 1 unit
                     // above the straight line.
-                    vec3.y += Mathf.Sin(value * Mathf.PI) * m_fArcHeight;
+                    position.y += Mathf.Sin(value * Mathf.PI) * m_fArcHeight;
                 }
-                transform.position = vec3;
+                transform.position = position;
                 // Zeroing both ends the arc, so later frames take the snap branch and IsLerping
                 // returns false.
                 if (m_fLerpingTimer == m_fLerpTime) {

@@ -18,17 +18,17 @@ public class cCharacterAnimationEvents : MonoBehaviour
 
 	void SetAnimationEvent(string animName, string functionName, float time, int parameter)
 	{
-		AnimationClip animation = m_Animations.GetClip(animName);
-		if (animation == null)
+		AnimationClip clip = m_Animations.GetClip(animName);
+		if (clip == null)
 		{
 			return;
 		}
-		int size = animation.events.Length;
+		int size = clip.events.Length;
 		for (int i = 0; i < size; ++i)
 		{
 			// Adds at most one event per function name per clip, so repeated setup calls do not
 			// stack duplicate events on the shared clip.
-			if (animation.events[i].functionName == functionName)
+			if (clip.events[i].functionName == functionName)
 			{
 				return;
 			}
@@ -37,7 +37,7 @@ public class cCharacterAnimationEvents : MonoBehaviour
 		evt.functionName = functionName;
 		evt.intParameter = parameter;
 		evt.time = time;
-		animation.AddEvent(evt);
+		clip.AddEvent(evt);
 	}
 
 	void UpdateReferences()
@@ -92,7 +92,7 @@ public class cCharacterAnimationEvents : MonoBehaviour
 			}
 
 			// An argument of 0 picks the right-foot sound; any other value picks the left.
-			cAudioManager.GetInstance().TryPlaySound((cAudioManager.eSound)(left == 0 ? (int)cAudioManager.eSound.FOOTSTEP_RIGHT : (int)cAudioManager.eSound.FOOTSTEP_LEFT));
+			cAudioManager.GetInstance().TryPlaySound(left == 0 ? cAudioManager.eSound.FOOTSTEP_RIGHT : cAudioManager.eSound.FOOTSTEP_LEFT);
 
 			if (squeak)
 			{

@@ -37,7 +37,7 @@ public class cCharacterColours : MonoBehaviour
 		m_bInitialised = true;
 	}
 
-	public void UpdateColours(Material shirtType, cTeamColours teamColours, Color skinColour, Color hairColour)
+	public void UpdateColours(Material shirtMaterial, cTeamColours teamColours, Color skinColour, Color hairColour)
     {
 		// Mascots keep their authored colours; nothing is initialised or tinted for them.
 		if (m_bIsMascot)
@@ -67,14 +67,14 @@ public class cCharacterColours : MonoBehaviour
 			m_RenderersList[i].SetPropertyBlock(m_MaterialPropertyBlock);
 		}
 
-		if (shirtType != null)
+		if (shirtMaterial != null)
 		{
 			for (int i = 0; i < m_RenderesCount; ++i)
 			{
 				// Only renderers that cast no shadows get the shirt material.
 				if (m_RenderersList[i].shadowCastingMode == UnityEngine.Rendering.ShadowCastingMode.Off)
 				{
-					m_RenderersList[i].material = shirtType;
+					m_RenderersList[i].material = shirtMaterial;
 				}
 			}
 		}

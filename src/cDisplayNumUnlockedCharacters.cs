@@ -6,7 +6,7 @@ public class cDisplayNumUnlockedCharacters : MonoBehaviour
     /// <summary>
     /// The timer starts full in OnEnable, so the first Update after enabling refreshes at once.
     /// </summary>
-    private const float m_UpdateFrequency = 0.5f;      //update 2 times a second 
+    private const float m_UpdateInterval = 0.5f;      //update 2 times a second 
 
 
     //=========================
@@ -19,14 +19,14 @@ public class cDisplayNumUnlockedCharacters : MonoBehaviour
 
     private void OnEnable()
     {
-        m_UpdateTimer = m_UpdateFrequency;
+        m_UpdateTimer = m_UpdateInterval;
     }
 
 
     void Update()
     {
         m_UpdateTimer += Time.deltaTime;
-        if ( m_UpdateTimer >= m_UpdateFrequency )
+        if ( m_UpdateTimer >= m_UpdateInterval )
         {
             if ( m_Text == null )
             {

@@ -280,9 +280,9 @@ public class cFieldManager : MonoBehaviour {
 
         cMasterManager.GetInstance().m_PitchManager.CheckFallBackShaders(reflections);
 
-        PlanarRealtimeReflection[] reflections2 = GetComponentsInChildren<PlanarRealtimeReflection>();
-        for (int i = 0; i < reflections2.Length; ++i) {
-            reflections2[i].enabled = reflections;
+        PlanarRealtimeReflection[] planarReflections = GetComponentsInChildren<PlanarRealtimeReflection>();
+        for (int i = 0; i < planarReflections.Length; ++i) {
+            planarReflections[i].enabled = reflections;
         }
     }
 }

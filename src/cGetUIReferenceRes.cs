@@ -13,8 +13,8 @@ public class cGetUIReferenceRes : MonoBehaviour {
         m_CanvasScaler = GetComponent<CanvasScaler>();	
 	}
 
-    public static void GetReferenceResolution(ref Vector2 refScale)
+    public static void GetReferenceResolution(ref Vector2 referenceResolution)
     {
-        refScale = m_CanvasScaler.referenceResolution;
+        referenceResolution = m_CanvasScaler.referenceResolution;
     }
 }

@@ -15,7 +15,7 @@ public class cResultsFailedScreen : MonoBehaviour
 	private void OnEnable()
 	{
 		bool                            canDisplayArcadeProPurchase = cMasterManager.GetInstance().m_GoogleServicesManager.IsLoggedIn();
-		bool                            hasPurchasedNoAds = false;
+		bool                            showNoAdsPurchase = false;
 
 		int                             kNumRuns = cMasterManager.GetInstance().m_PlayerSave.GetNumberOfCompletedRuns();
 		// Offers the no-ads popup every m_ShowNoAdsPurchaseFrequency completed runs, for example
@@ -24,7 +24,7 @@ public class cResultsFailedScreen : MonoBehaviour
 		if ( kNumRuns % m_ShowNoAdsPurchaseFrequency == 0 &&
 		     m_NoAdsPopup != null && cMasterManager.GetInstance().m_StoreManager.GetItemBalance( m_NoAdsPopup.m_SoomlaItemID ) == 0 )
 		{
-			hasPurchasedNoAds = true;
+			showNoAdsPurchase = true;
 		}
 
 
@@ -34,12 +34,12 @@ public class cResultsFailedScreen : MonoBehaviour
 			// Exactly one of the two offers is shown when logged in, and neither when not.
 			if ( m_NoAdsPopup != null )
 			{
-				m_NoAdsPopup.gameObject.SetActive( hasPurchasedNoAds );
+				m_NoAdsPopup.gameObject.SetActive( showNoAdsPurchase );
 			}
 
 			if ( m_SuggestedCharacterObject != null )
 			{
-				m_SuggestedCharacterObject.gameObject.SetActive( !hasPurchasedNoAds );
+				m_SuggestedCharacterObject.gameObject.SetActive( !showNoAdsPurchase );
 			}
 		}
 		else

@@ -208,22 +208,20 @@ public class cSaveDataComponent_Player : cSaveDataComponent
 			if (achievementsManager != null)
 			{
 				// Score points
-				int iStatVariableScore = (int)m_SaveStats[ (int)eStats.BASKETS ];
-				if( iStatVariableScore >= 1 )
+				int iStatBaskets = (int)m_SaveStats[ (int)eStats.BASKETS ];
+				if( iStatBaskets >= 1 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_GOAL, 1.0f );
 				}
-				// The 10-goal threshold reuses m_NumTutorials, which is 10; changing the tutorial
-				// count moves this threshold.
-				if( iStatVariableScore >= m_NumTutorials )
+				if( iStatBaskets >= 10 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_10_GOALS, 1.0f );
 				}
-				if( iStatVariableScore >= 50 )
+				if( iStatBaskets >= 50 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_50_GOALS, 1.0f );
 				}
-				if( iStatVariableScore >= 100 )
+				if( iStatBaskets >= 100 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_100_GOALS, 1.0f );
 				}
@@ -231,28 +229,28 @@ public class cSaveDataComponent_Player : cSaveDataComponent
 
 				// Score achievements use this run only, so they must be read before ResetRunStats
 				// clears m_RunStats.
-				int iStatVariable = (int)m_RunStats[ (int)eStats.PLAYER_SCORE ];
-				if( iStatVariable >= 50 )
+				int iStatRunScore = (int)m_RunStats[ (int)eStats.PLAYER_SCORE ];
+				if( iStatRunScore >= 50 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_50, 1.0f );
 				}
-				if( iStatVariable >= 100 )
+				if( iStatRunScore >= 100 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_100, 1.0f );
 				}
-				if ( iStatVariable >= 250 )
+				if ( iStatRunScore >= 250 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_250, 1.0f );
 				}
-				if( iStatVariable >= 400 )
+				if( iStatRunScore >= 400 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_400, 1.0f );
 				}
-				if( iStatVariable >= 500 )
+				if( iStatRunScore >= 500 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_500, 1.0f );
 				}
-				if( iStatVariable >= 750 )
+				if( iStatRunScore >= 750 )
 				{
 					achievementsManager.SetAchievementProgress( cSaveDataComponent_Achievements.cAchievements.eAchievements.SCORE_750, 1.0f );
 				}

@@ -35,8 +35,8 @@ public class cShootingBar : MonoBehaviour
     private bool m_bArrowIsMoving = true;
     private bool m_bAddToken = false;
     private bool m_bTutorialMode = false;
-    private int m_bTutorialPassedMiddleCount = 0;
-    private float m_fTutorialPreviousPerecentage = 0.0f;
+    private int m_iTutorialPassedMiddleCount = 0;
+    private float m_fTutorialPreviousArrowX = 0.0f;
     private bool m_bTutorialDirectionCheck = false;
 
     private Vector3             m_TokenDestination = Vector3.zero;
@@ -84,8 +84,8 @@ public class cShootingBar : MonoBehaviour
     {
         Init();
         Vector3 arrowPosition = m_Arrow.localPosition;
-        float timer = Mathf.Sin(m_fArrowTimer * Mathf.PI);
-        arrowPosition.x = (m_fTotalBarSize / 2.0f) * timer;
+        float arrowOffset = Mathf.Sin(m_fArrowTimer * Mathf.PI);
+        arrowPosition.x = (m_fTotalBarSize / 2.0f) * arrowOffset;
         m_Arrow.localPosition = arrowPosition;
 
         m_Animation.Play("ShootingBarIntro");
@@ -106,30 +106,30 @@ public class cShootingBar : MonoBehaviour
             Vector3 arrowPosition = m_Arrow.localPosition;
             // In the tutorial the arrow is stopped dead centre after it crosses the middle three
             // times, forcing a gold hit.
-            if (m_bTutorialPassedMiddleCount < 3)
+            if (m_iTutorialPassedMiddleCount < 3)
             {
 
                 if (m_bTutorialDirectionCheck)
                 {
-                    if (arrowPosition.x > 0.0f && m_fTutorialPreviousPerecentage <= 0.0f)
+                    if (arrowPosition.x > 0.0f && m_fTutorialPreviousArrowX <= 0.0f)
                     {
                         m_bTutorialDirectionCheck = false;
-                        ++m_bTutorialPassedMiddleCount;
+                        ++m_iTutorialPassedMiddleCount;
                     }
                 }
                 else
                 {
-                    if (arrowPosition.x <= 0.0f && m_fTutorialPreviousPerecentage > 0.0f)
+                    if (arrowPosition.x <= 0.0f && m_fTutorialPreviousArrowX > 0.0f)
                     {
                         m_bTutorialDirectionCheck = true;
-                        ++m_bTutorialPassedMiddleCount;
+                        ++m_iTutorialPassedMiddleCount;
                     }
                 }
 
-                m_fTutorialPreviousPerecentage = arrowPosition.x;
+                m_fTutorialPreviousArrowX = arrowPosition.x;
             }
             
-            if(m_bTutorialPassedMiddleCount >= 3)
+            if(m_iTutorialPassedMiddleCount >= 3)
             {
                 arrowPosition.x = 0.0f;
 
@@ -148,8 +148,8 @@ public class cShootingBar : MonoBehaviour
         if(m_bArrowIsMoving)
         {
             Vector3 arrowPosition = m_Arrow.localPosition;
-            float timer = Mathf.Sin(m_fArrowTimer * Mathf.PI);
-            arrowPosition.x = (m_fTotalBarSize / 2.0f) * timer;
+            float arrowOffset = Mathf.Sin(m_fArrowTimer * Mathf.PI);
+            arrowPosition.x = (m_fTotalBarSize / 2.0f) * arrowOffset;
             m_Arrow.localPosition = arrowPosition;
 
             // Phase advances by speed × deltaTime, and sin has period 2, so one full sweep takes 2
@@ -218,7 +218,7 @@ public class cShootingBar : MonoBehaviour
         m_fArrowTimer = -0.5f;
         m_bArrowIsMoving = true;
         m_bTutorialMode = tutorial;
-        m_bTutorialPassedMiddleCount = 0;
+        m_iTutorialPassedMiddleCount = 0;
         m_bTutorialDirectionCheck = true;
     }
 

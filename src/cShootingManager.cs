@@ -176,7 +176,7 @@ public class cShootingManager : MonoBehaviour
 
 				// A final lane above zero shoots from the right; zero or a negative lane shoots
 				// from the left.
-				m_Direction = (cShootingManager.eShootingDirection)(masterManager.m_PathManager.GetFinalLane() > 0 ? 1 : 0);
+				m_Direction = masterManager.m_PathManager.GetFinalLane() > 0 ? eShootingDirection.RIGHT : eShootingDirection.LEFT;
 
 				m_LastTimeBonus = cTimeManager.eTimeType.TIME_NONE;
 
@@ -208,11 +208,11 @@ public class cShootingManager : MonoBehaviour
 			}
 			case cShootingManager.eShootingState.WAITING_FOR_INPUT:
 			{
-				bool angleCallout = false;
+				bool isTutorial = false;
 				if (cMasterManager.GetInstance().m_TutorialManager.IsTutorialActive(cTutorialManager.eTutorialIndex.SHOOTING))
-					angleCallout = true;
+					isTutorial = true;
 
-				m_ShootingBar.StartArrow(angleCallout);
+				m_ShootingBar.StartArrow(isTutorial);
 				break;
 			}
 			case cShootingManager.eShootingState.GOLDEN_SHOT:

@@ -50,7 +50,7 @@ public class cSuggestedPurchase : MonoBehaviour
 			return;
 		}
 		
-		GameObject newCharacterItem = (GameObject)Instantiate(m_DisplayedItem.m_CharacterPrefab);
+		GameObject newCharacterItem = Instantiate(m_DisplayedItem.m_CharacterPrefab);
 		
 		if(newCharacterItem == null)
 		{
@@ -61,7 +61,7 @@ public class cSuggestedPurchase : MonoBehaviour
 		// The character's children move under an animation holder so the Animation component below
 		// can find and play the idle clip. A copy of the child list is walked, as each move changes
 		// it.
-		GameObject anim_holder = (GameObject)Instantiate(cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate);
+		GameObject anim_holder = Instantiate(cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate);
 		anim_holder.transform.SetParent(newCharacterItem.transform);
 		foreach(Transform child in newCharacterItem.transform.Cast<Transform>().ToArray())
 		{

@@ -175,7 +175,7 @@ public class cTimeManager : MonoBehaviour, ITweakable
 				int numberUnlockedChars = cMasterManager.GetInstance().m_CharacterManager.GetNumUnlockedCharacters(false);
 				// The false argument is passed through as given. For example, 5 characters at 0.1
 				// each give 0.5 s.
-				timeBonus = m_fTimeRewardPerUnlockedCharacter * (float)numberUnlockedChars;
+				timeBonus = m_fTimeRewardPerUnlockedCharacter * numberUnlockedChars;
 				break;
 			}
 			case eTimeType.TIME_CONTINUE:

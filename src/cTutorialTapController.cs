@@ -21,9 +21,9 @@ public class cTutorialTapController : MonoBehaviour {
 
         // Move the finger to the correct side
         Vector3 tempPos = m_Finger.localPosition;
-        // The finger goes right only when the direction is the enum's default value, otherwise
-        // left; only its x is changed so its height and depth stay.
-        tempPos.x = dir == default(cPathManager.ePathDirection) ? m_RightPos.localPosition.x : m_LeftPos.localPosition.x;
+        // The finger goes right only when the direction is RIGHT, otherwise left; only its x is
+        // changed so its height and depth stay.
+        tempPos.x = dir == cPathManager.ePathDirection.RIGHT ? m_RightPos.localPosition.x : m_LeftPos.localPosition.x;
         m_Finger.localPosition = tempPos;
     }
 }

@@ -67,11 +67,11 @@ public class cUIManager : MonoBehaviour
         m_OriginalResolution = Screen.currentResolution;
         // Native size is read from the Android activity's decor view in pixels, separately from
         // Screen.currentResolution.
-        AndroidJavaObject m_ActivityObject = FatApp_AndroidJava.GetCurrentActivity();
-        AndroidJavaObject m_Window = m_ActivityObject.Call<AndroidJavaObject>("getWindow");
-        AndroidJavaObject m_Decorview = m_Window.Call<AndroidJavaObject>("getDecorView");
-        m_NativeResolution.width = m_Decorview.Call<int>("getWidth");
-        m_NativeResolution.height = m_Decorview.Call<int>("getHeight");
+        AndroidJavaObject activity = FatApp_AndroidJava.GetCurrentActivity();
+        AndroidJavaObject window = activity.Call<AndroidJavaObject>("getWindow");
+        AndroidJavaObject decorView = window.Call<AndroidJavaObject>("getDecorView");
+        m_NativeResolution.width = decorView.Call<int>("getWidth");
+        m_NativeResolution.height = decorView.Call<int>("getHeight");
     }
 
     private void Start()
@@ -192,9 +192,9 @@ public class cUIManager : MonoBehaviour
     public bool IsTransitioning()
     {
         // True while any registered page is mid-transition.
-        for (int fltCount = 0; fltCount < m_PageList.Count;fltCount++ )
+        for (int nCount = 0; nCount < m_PageList.Count;nCount++ )
         {
-            if (m_PageList[fltCount].IsInTransition())
+            if (m_PageList[nCount].IsInTransition())
             {
                 return true;
             }
