@@ -370,7 +370,7 @@ public class cLocker : MonoBehaviour, iStoreItem
 		List<Renderer> markedRenderers = new List<Renderer>();
 		
 		// Instantiate whoever we need to go through.
-		m_LockerItem = GameObject.Instantiate(m_HelmentTeam.m_HelmentPrefab) as GameObject;
+		m_LockerItem = GameObject.Instantiate(m_HelmentTeam.m_HelmentPrefab);
 		
 		// Set the materials of each renderer correctly
 		Renderer[] allRenderers = m_LockerItem.GetComponentsInChildren<Renderer>(true);

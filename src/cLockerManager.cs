@@ -585,12 +585,12 @@ public class cLockerManager : MonoBehaviour
 	{
 		// If this is the first game, always help the player
 		{
-			int nLockerFixEnabled = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.LOCKER_GAMES_PLAYED, cSaveDataComponent_Player.eStatType.SAVE_STAT);
+			int nLockerGamesPlayed = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.LOCKER_GAMES_PLAYED, cSaveDataComponent_Player.eStatType.SAVE_STAT);
 			
-			int nLockerFixSessionValue = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.LOCKER_GAMES_PLAYED, cSaveDataComponent_Player.eStatType.RUN_STAT);
+			int nLockerGamesPlayedSessionValue = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.LOCKER_GAMES_PLAYED, cSaveDataComponent_Player.eStatType.RUN_STAT);
 			// The session count already includes this game because OnEnable raised it, hence "<=
 			// 1".
-			if(nLockerFixEnabled <= 0 && nLockerFixSessionValue <= 1)
+			if(nLockerGamesPlayed <= 0 && nLockerGamesPlayedSessionValue <= 1)
 			{
 				return true;
 			}
@@ -614,10 +614,10 @@ public class cLockerManager : MonoBehaviour
 		{
 			if(m_GivenVideoReward)
 			{
-				int nLockerVideoFixEnabled = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.SAVE_STAT);
+				int nLockerVideoRewards = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.SAVE_STAT);
 				
-				int nLockerVideoFixSessionValue = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.RUN_STAT);
-				if(nLockerVideoFixEnabled <= 0 && nLockerVideoFixSessionValue <= 1)
+				int nLockerVideoRewardsSessionValue = cMasterManager.GetInstance().m_PlayerSave.GetStatAsInt(cSaveDataComponent_Player.eStats.VIDEO_LOCKER, cSaveDataComponent_Player.eStatType.RUN_STAT);
+				if(nLockerVideoRewards <= 0 && nLockerVideoRewardsSessionValue <= 1)
 				{
 					return true;
 				}

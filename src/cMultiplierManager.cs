@@ -14,9 +14,9 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 	
 	private float m_fCurrentMultiplier = 1f;
 	/// <summary>
-	/// Despite the f prefix, this is an integer count of consecutive increases, starting at 1.
+	/// Integer count of consecutive increases, starting at 1.
 	/// </summary>
-	private int m_fCurrentMultiplierCounter = 1;
+	private int m_CurrentMultiplierCounter = 1;
 	private float m_fMultiplierIncrease = 1f;
 	
 	private float m_fHideTimer;
@@ -63,7 +63,7 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 	public void ResetMultiplier()
 	{
 		m_fCurrentMultiplier = 1f;
-		m_fCurrentMultiplierCounter = 1;
+		m_CurrentMultiplierCounter = 1;
 	}
 	
 	public void IncreaseMultiplier()
@@ -71,7 +71,7 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 		// The value grows by the tweakable step while the counter grows by one. With a step of
 		// 0.5, three increases give a value of 2.5 and a count of 4.
 		m_fCurrentMultiplier += m_fMultiplierIncrease;
-		m_fCurrentMultiplierCounter++;
+		m_CurrentMultiplierCounter++;
 	}
 	
 	public float GetMultiplier()
@@ -91,12 +91,12 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 			return m_ForceMultiplier;
 		}
 		
-		return m_fCurrentMultiplierCounter;
+		return m_CurrentMultiplierCounter;
 	}
 	
 	public void ShowMultiplier( Vector3 position )
 	{
-		int count = m_fCurrentMultiplierCounter;
+		int count = m_CurrentMultiplierCounter;
 		
 		if(m_ForceMultiplier > 0)
 		{
@@ -105,12 +105,12 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 		
 		// The text is gated on the real counter, not the forced one, so a forced value still shows
 		// nothing on the first pass.
-		if(m_fCurrentMultiplierCounter > 1)
+		if(m_CurrentMultiplierCounter > 1)
 		{
 			m_Text.transform.position = position;
 			
 			// Formats as a whole number followed by x, for example 3x.
-			m_Text.SetText("{0:0}x" ,  (float)count);
+			m_Text.SetText("{0:0}x" ,  count);
 			
 			if(m_TextAnims)
 			{
@@ -126,15 +126,15 @@ public class cMultiplierManager : MonoBehaviour, ITweakable
 		
 		PlayPFX(count);
 
-		if (m_fCurrentMultiplierCounter == 1)
+		if (m_CurrentMultiplierCounter == 1)
 		{
 			cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.GOLD_1);
 		}
-		else if (m_fCurrentMultiplierCounter == 2)
+		else if (m_CurrentMultiplierCounter == 2)
 		{
 			cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.GOLD_2);
 		}
-		else if (m_fCurrentMultiplierCounter >= 3)
+		else if (m_CurrentMultiplierCounter >= 3)
 		{
 			cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.GOLD_3);
 		}

@@ -505,13 +505,13 @@ public class cObstacle : MonoBehaviour {
         //Initialises all of the components required!
 
         //Instantiate new model and parent to the transform
-        GameObject newModel = GameObject.Instantiate(model) as GameObject;
+        GameObject newModel = GameObject.Instantiate(model);
         newModel.transform.SetParent(m_Parent);
         newModel.transform.localPosition = default(Vector3);
         newModel.transform.localEulerAngles = new Vector3(-90f, 180f, 0f);
 
         //Move all children from the reference model into the animator/parent
-        GameObject newAnimator = GameObject.Instantiate(m_ObstaclesManager.m_AnimationTemplate) as GameObject;
+        GameObject newAnimator = GameObject.Instantiate(m_ObstaclesManager.m_AnimationTemplate);
         // All the model's children are moved under a fresh animation template, and the template is
         // put under the model. The Animation component therefore drives the same bones. A copy of
         // the child list is walked, as each move changes it.

@@ -44,12 +44,12 @@ public class cObstaclePooler : MonoBehaviour
 	
 	private cObstacle CreateObject()
 	{
-		var o = Instantiate(m_SourceObject) as GameObject;
-		o.transform.parent = transform;
-		o.SetActive(false);
+		var newObject = Instantiate(m_SourceObject) as GameObject;
+		newObject.transform.parent = transform;
+		newObject.SetActive(false);
 
 		// The copy is inactive by now, so the lookup includes inactive objects.
-		var newObstacle = o.GetComponentInChildren<cObstacle>(true);
+		var newObstacle = newObject.GetComponentInChildren<cObstacle>(true);
 		
 		m_PooledObstacles.Add(newObstacle);
 		newObstacle.SetType(m_Type);

@@ -45,12 +45,12 @@ public class cPathManager : MonoBehaviour
 		
 		m_CurrentPath.Clear();
 
-		int maxPaths = 3;
+		int maxDrift = 3;
 		int numRight = 0;
 		int numLeft = 0;
 		for( int i = 0; i < numPasses; i++ )
 		{
-			bool bDirection = UnityEngine.Random.value > 0.5f;
+			bool bLeft = UnityEngine.Random.value > 0.5f;
 
             if (m_ForceDirection == eForceDirection.NONE)
             {
@@ -60,31 +60,30 @@ public class cPathManager : MonoBehaviour
             {
                 // Forcing still yields to the drift cap below, so a forced path zig-zags after
                 // three steps.
-                bDirection = false;
+                bLeft = false;
             }
             else
             {
-                bDirection = true;
+                bLeft = true;
             }
 
 			// Caps drift: numRight/numLeft rise by one on their own side and fall by one on the
-			// other, so with maxPaths 3 a run of four same-side steps is flipped.
-			if (bDirection == false && numRight >= maxPaths)
+			// other, so with maxDrift 3 a run of four same-side steps is flipped.
+			if (bLeft == false && numRight >= maxDrift)
 			{
-				bDirection = true;
+				bLeft = true;
 			}
-			else if (bDirection == true && numLeft >= maxPaths)
+			else if (bLeft == true && numLeft >= maxDrift)
 			{
-				bDirection = false;
+				bLeft = false;
 			}
 			
 			// These two counters always sum to zero, so each is the net drift toward its side.
-			numRight += bDirection == false ? 1 : -1;
-			numLeft += bDirection == true ? 1 : -1;
+			numRight += bLeft == false ? 1 : -1;
+			numLeft += bLeft == true ? 1 : -1;
 			
 			sPathStepInfo stepInfo = new sPathStepInfo();
-			// true maps to LEFT (1) and false to RIGHT (0), matching the enum order.
-			stepInfo.pathDirection = (ePathDirection)(bDirection ? 1 : 0);
+			stepInfo.pathDirection = bLeft ? ePathDirection.LEFT : ePathDirection.RIGHT;
 			stepInfo.spawnRunner = false;
 			
 			m_CurrentPath.Add(stepInfo);
