@@ -17,8 +17,7 @@ namespace ElneRex
 
 		void OnEnable()
 		{
-			RemoteType type = remoteType;
-			switch (type)
+			switch (remoteType)
 			{
 				case RemoteType.ShowFFButton:
 					gameObject.SetActive(cMasterManager.GetInstance().m_TweakablesManager.m_ShowFFButton);

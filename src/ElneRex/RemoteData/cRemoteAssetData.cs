@@ -216,7 +216,7 @@ namespace ElneRex.RemoteData
             Dictionary<string, object> assetData = (Dictionary<string, object>)remoteData["crcs"];
 
             // Filter out the ".key" data
-            assetData.RemoveAll((adKey, adVal) => adKey.ToString().StartsWith("."));
+            assetData.RemoveAll((adKey, adVal) => adKey.StartsWith("."));
 
             // Remove any entries in the manifest that no-longer exist in the new set of data
             List<string> badEntries = new List<string>();
@@ -324,7 +324,7 @@ namespace ElneRex.RemoteData
             return sb.ToString();
         }
 
-        private void DeleteAssetFile(string assetName)
+        private void RemoveAssetFromManifest(string assetName)
         {
             // Remove this asset from the manifest.
             m_AssetManifest.Remove(assetName);
