@@ -89,7 +89,7 @@ namespace UnityEngine
 						values[entry.Name] = typed.Name switch
 						{
 							"int" => typed.Value.GetInt32(),
-							_ => (object)typed.Value.GetString(),
+							_ => typed.Value.GetString(),
 						};
 					}
 				}
