@@ -260,9 +260,9 @@ public class cLocker : MonoBehaviour, iStoreItem
 	/// </summary>
 	public void CloseLocker(bool playSound = true)
 	{
-		bool nLockerIsAlreadyClosed = (m_State == eState.CLOSED);
+		bool bLockerIsAlreadyClosed = (m_State == eState.CLOSED);
 
-		if (nLockerIsAlreadyClosed == false && playSound == true)
+		if (bLockerIsAlreadyClosed == false && playSound == true)
 		{
 			cAudioManager.GetInstance().TryPlaySound(cAudioManager.eSound.HOOP_CLOSING);
 
